@@ -76,7 +76,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
                 indexMsg = "005";
             }
             eixtWindow();
-            CmBillingAndroid.Instance.DoBilling(true, true, indexMsg, string.Empty, "controll","messgaeYiDong");
+            CmBillingAndroid.Instance.DoBilling(true, true, indexMsg, string.Empty, "control","messgaeYiDong");
         }
         else
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJson;
 
 public partial class ControllOnclickEvent : MonoBehaviour
 {

@@ -6,7 +6,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	//显示角色/工具主界面首页
 	private void showToolsUI()
 	{
-		ControllOnclickEvent.playButtonAudio();
+		this.playButtonAudio();
 
 		// layoutArr is built lazily the first time a screen needs it.
 		if (layoutArr == null)
@@ -276,7 +276,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	//退出商店界面
 	private void exitShopWindow()
 	{
-		ControllOnclickEvent.playButtonAudio();
+		this.playButtonAudio();
 		
 		// The shelter sprite is shown while the shop is open and hidden again when the shop
 		// closes.
@@ -286,7 +286,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	
 	private void showShopWindow()
 	{
-		ControllOnclickEvent.playButtonAudio();
+		this.playButtonAudio();
 		
 		shelterSprite.gameObject.SetActive(true);
 		shopPageIndex = 0;
@@ -300,7 +300,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 
 	private void moneyOptionCardClickEvent()
 	{
-		ControllOnclickEvent.playButtonAudio();
+		this.playButtonAudio();
 		
 		shopPageIndex = 1;
 		shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
@@ -317,7 +317,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	//商店界面礼包页签点击事件
 	private void libaoOptionCardClickEvent()
 	{
-		ControllOnclickEvent.playButtonAudio();
+		this.playButtonAudio();
 		
 		shopPageIndex = 2;
 		shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
@@ -333,7 +333,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	//商店界面钻石页签点击事件
 	private void zuanshiOptionCardClickEvent()
 	{
-		ControllOnclickEvent.playButtonAudio();
+		this.playButtonAudio();
 
 		shopPageIndex = 0;
 		// Channels 0 and 4 to 7 keep the three tabs. Channels 1, 3, 8 and 9 hide every tab, tab

@@ -715,7 +715,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
                     {
                         indexMsg = "009";
                     }
-                    CmBillingAndroid.Instance.DoBilling(true, true, indexMsg, string.Empty, "controll", "messgaeYiDong");
+                    CmBillingAndroid.Instance.DoBilling(true, true, indexMsg, string.Empty, "control", "messgaeYiDong");
                 }
                 else
                 {
@@ -766,7 +766,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
                 // The current window is closed before billing starts, so the billing UI is not
                 // drawn over an open hero window.
                 eixtWindow();
-                CmBillingAndroid.Instance.DoBilling(true, true, indexMsg, string.Empty, "controll", "messgaeYiDong");
+                CmBillingAndroid.Instance.DoBilling(true, true, indexMsg, string.Empty, "control", "messgaeYiDong");
             }
             else
             {

@@ -249,31 +249,31 @@ public tk2dSpriteCollectionData shopImgData;
 			layoutArrShop [0].transform.Find ("privilegeImg").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
 		}else{
 			for (int i = 0; i < 6; ++i) {
-				layoutArrShop [i].transform.Find ("shopName").GetComponent<tk2dTextMesh> ().text = ControllOnclickEvent.shopNamePELMERIX [i];
+				layoutArrShop [i].transform.Find ("shopName").GetComponent<tk2dTextMesh> ().text = ControllOnclickEvent.shopNameATET [i];
 				
-				layoutArrShop [i].transform.Find ("shopImg").GetComponent<tk2dSprite> ().SetSprite (shopImgData, ControllOnclickEvent.shopImgIdPELMERIX [i]);
+				layoutArrShop [i].transform.Find ("shopImg").GetComponent<tk2dSprite> ().SetSprite (shopImgData, ControllOnclickEvent.shopImgIdATET [i]);
 				
 				if (i > 3) {
 					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().gameObject.SetActive (false);
 					layoutArrShop [i].transform.Find ("numTitle").GetComponent<tk2dTextMesh> ().gameObject.SetActive (false);
 					layoutArrShop [i].transform.Find ("libao").GetComponent<tk2dSprite> ().gameObject.SetActive (true);
-					layoutArrShop [i].transform.Find ("libao/moneyValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopCoinPELMERIX [i];
-					layoutArrShop [i].transform.Find ("libao/zuanshiValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopGemPELMERIX [i];
+					layoutArrShop [i].transform.Find ("libao/moneyValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopCoinATET [i];
+					layoutArrShop [i].transform.Find ("libao/zuanshiValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopGemATET [i];
 				} else if (i == 3) {
 					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().gameObject.SetActive (true);
 					layoutArrShop [i].transform.Find ("numTitle").GetComponent<tk2dTextMesh> ().gameObject.SetActive (true);
 					layoutArrShop [i].transform.Find ("libao").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
 					layoutArrShop [i].transform.Find ("numTitle").GetComponent<tk2dTextMesh> ().text = "绿豆:";
-					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopCoinPELMERIX [i];
+					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopCoinATET [i];
 				} else {
 					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().gameObject.SetActive (true);
 					layoutArrShop [i].transform.Find ("numTitle").GetComponent<tk2dTextMesh> ().gameObject.SetActive (true);
 					layoutArrShop [i].transform.Find ("libao").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
 					layoutArrShop [i].transform.Find ("numTitle").GetComponent<tk2dTextMesh> ().text = "黄豆:";
-					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopGemPELMERIX [i];
+					layoutArrShop [i].transform.Find ("numValue").GetComponent<tk2dTextMesh> ().text = "+" + ControllOnclickEvent.shopGemATET [i];
 				}
 				
-				layoutArrShop [i].transform.Find (i + "/Text").GetComponent<tk2dTextMesh> ().text = "￥" + ControllOnclickEvent.shopPricePELMERIX [i];
+				layoutArrShop [i].transform.Find (i + "/Text").GetComponent<tk2dTextMesh> ().text = "￥" + ControllOnclickEvent.shopPriceATET [i];
 				
 				layoutArrShop [i].transform.Find ("privilegeImg").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
 			}
@@ -360,9 +360,9 @@ public tk2dSpriteCollectionData shopImgData;
 			GameController.m_CoinNum += ControllOnclickEvent.shopCoinCM[fightingShopBuy.onclickIndex];
 			GameController.m_Pay += ControllOnclickEvent.shopPriceCM[fightingShopBuy.onclickIndex];
 		} else if (ControllOnclickEvent.channelId == 8) {
-			GameController.m_GemNum += ControllOnclickEvent.shopGemPELMERIX [fightingShopBuy.onclickIndex];
-			GameController.m_CoinNum += ControllOnclickEvent.shopCoinPELMERIX [fightingShopBuy.onclickIndex];
-			GameController.m_Pay += ControllOnclickEvent.shopPricePELMERIX [fightingShopBuy.onclickIndex];
+			GameController.m_GemNum += ControllOnclickEvent.shopGemATET [fightingShopBuy.onclickIndex];
+			GameController.m_CoinNum += ControllOnclickEvent.shopCoinATET [fightingShopBuy.onclickIndex];
+			GameController.m_Pay += ControllOnclickEvent.shopPriceATET [fightingShopBuy.onclickIndex];
 		} else if (ControllOnclickEvent.channelId == 9) {
 			GameController.m_GemNum += 100;
 			GameController.m_CoinNum += 40000;
