@@ -315,16 +315,15 @@ public class ToolsOnclickEvent : MonoBehaviour
 		ControllOnclickEvent.curSecondConfirm = 3;
 		shelterSprite.gameObject.SetActive(true);
 		SecondaryConfirmationWindow.gameObject.SetActive(true);
-		// The row index here is toolsOrder[curSouIndex], not curSouIndex as used in onclick.
-		if(ControllOnclickEvent.channelId == 2 && GameController.m_ToolInfo.Rows[MainMenu.toolsOrder[curSouIndex]]["Coin_Unlock"].ToString().StartsWith("-"))
+		if(ControllOnclickEvent.channelId == 2 && GameController.m_ToolInfo.Rows[curSouIndex]["Coin_Unlock"].ToString().StartsWith("-"))
 		{
-			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[MainMenu.toolsOrder[curSouIndex]]["Name"].ToString() + 
-				"解锁需要" + GameController.m_ToolInfo.Rows[MainMenu.toolsOrder[curSouIndex]]["Coin_Unlock"].ToString().Substring(1) + "元,是否解锁?";		
+			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[curSouIndex]["Name"].ToString() + 
+				"解锁需要" + GameController.m_ToolInfo.Rows[curSouIndex]["Coin_Unlock"].ToString().Substring(1) + "元,是否解锁?";		
 		}
 		else
 		{
-			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[MainMenu.toolsOrder[curSouIndex]]["Name"].ToString() + 
-				"解锁需要" + GameController.m_ToolInfo.Rows[MainMenu.toolsOrder[curSouIndex]]["Coin_Unlock"].ToString() + "个绿豆,是否解锁?";
+			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[curSouIndex]["Name"].ToString() + 
+				"解锁需要" + GameController.m_ToolInfo.Rows[curSouIndex]["Coin_Unlock"].ToString() + "个绿豆,是否解锁?";
 		}
 		SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "道具解锁"; 
 		SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "解  锁"; 

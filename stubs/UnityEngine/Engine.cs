@@ -31,7 +31,10 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            roots.Clear();
+            foreach (Transform root in roots.ToList())
+            {
+                Remove(root.gameObject);
+            }
             errors.Clear();
             prefabs.Clear();
             invokes.Clear();
@@ -198,7 +201,7 @@ namespace UnityEngine
             destroys[obj] = at;
         }
 
-        private static void Remove(Object obj)
+        internal static void Remove(Object obj)
         {
             if (obj is Component c && !(obj is Transform))
             {
