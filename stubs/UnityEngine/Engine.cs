@@ -80,7 +80,7 @@ namespace UnityEngine
             }
             while (invokes.Count > 0 && invokes.Min(i => i.at) <= time)
             {
-                var next = invokes.First(i => i.at == invokes.Min(j => j.at));
+                var next = invokes.OrderBy(i => i.at).First();
                 invokes.Remove(next);
                 if (!next.target.destroyed && !next.target.gameObject.destroyed)
                 {
