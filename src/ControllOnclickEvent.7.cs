@@ -184,7 +184,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			Invoke ("showShopWindow", 0.4f);
 			break;
 		case 7:     //挑战模式，网络连接不上
-			showNetWaiting ();
+			challengeGame ();
 			break;
 		case 8:     //挑战模式，没有解锁英雄
 			exitScaleWindow ();

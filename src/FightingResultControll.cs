@@ -785,6 +785,7 @@ public class FightingResultControll : MonoBehaviour
         {
             case 1:
                 this.showNetWaiting();
+                this.getChallengeInfo();
                 break;
             case 2:
                 if (ControllOnclickEvent.channelId == 2)

@@ -180,4 +180,24 @@ public class ServerTests : PlayerTest
         Assert.Contains("error:::", output);
         Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(UI + "SecondaryConfirmationWindow/Info"));
     }
+
+    [Fact]
+    public void TheRetryAfterAFailureFetchesTheChallengeAgain()
+    {
+        SomePlayers(today);
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+        Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:1");
+        ReturningUser();
+        Do("click control challengeGame", "wait 1");
+        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+        Do("click control secondConfirmBtnOnclick", "wait 16");
+        Assert.Equal("本期队长：剑士", Text(UI + "challengeWindow/heroName"));
+        Assert.True(Active(UI + "challengeWindow"));
+        Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:1");
+        GameController.m_ChallengeMode = 1;
+        Do("scene ResultUI", "wait 0.1", "click control againGameOnclick", "wait 1");
+        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+        Do("click control secondConfirmBtnOnclick", "wait 1");
+        Assert.Equal("本期队长：剑士", Text(UI + "challengeWindow/heroName"));
+    }
 }
