@@ -303,7 +303,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
             }
             else if (m_curtask == 7)
             {
-                if (missionNode[0]["State"].ToString() == "0")
+                if (missionNode[0]["State"].ToString() == "1")
                 {
                     value = 500;
                 }

@@ -63,9 +63,10 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	/// </summary>
 	private void chengjiuInitListItemInfo(Transform contentRoot, int index)
 	{	
-		int state = 0;
+		int state = 4 + index * 5;
 		// Shows the first level in the group whose State is "1", so a reward waiting to be claimed
-		// wins over progress. Setting i or j to 5 ends the search early.
+		// wins over progress. Setting i or j to 5 ends the search early. A group whose levels are all
+		// claimed shows its last level.
 		for(int i = 0; i < 5; i++){
 			if(GameController.m_Achieve.Rows[i+index*5]["State"].ToString() == "1"){
 				state = i+index*5;

@@ -282,6 +282,35 @@ public class MainMenuTests : PlayerTest
     }
 
     [Fact]
+    public void TheScoreTaskShowsTheSingleScoreWhileOpenAndItsTargetWhenDone()
+    {
+        ReturningUser();
+        GameController.m_CurrentMission = "3";
+        GameController.m_SingleScore = 120;
+        Do("click control showRankTaskChengjiuWindow");
+        Assert.Equal("120/500", Text(UI + "rankTaskChengjiuWindow/TaskWindowInfo/taskProgressVaule1"));
+        GameController.UpdateMissionSub("7", "1");
+        Do("click control taskOptionCardOnClicked");
+        Assert.Equal("500/500", Text(UI + "rankTaskChengjiuWindow/TaskWindowInfo/taskProgressVaule1"));
+    }
+
+    [Fact]
+    public void AGroupWithEveryLevelClaimedShowsItsLastLevelDone()
+    {
+        ReturningUser();
+        for (int id = 41; id <= 45; id++)
+        {
+            GameController.UpdateAchieve(id.ToString(), "2");
+        }
+        Do("click control showRankTaskChengjiuWindow", "click control chengjiuOptionCardOnClicked");
+        Transform item = ControllOnclickEvent.layoutArrChengJiu[8].transform;
+        Assert.Equal("不死之身", item.Find("chengjiuName").GetComponent<tk2dTextMesh>().text);
+        Assert.Equal("累计复活100次", item.Find("chengjiuDes").GetComponent<tk2dTextMesh>().text);
+        Assert.True(item.Find("wanchengImg").gameObject.activeSelf);
+        Assert.False(item.Find("ProgressBar1").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheShopListsItsTabsAndABuyAsksFirst()
     {
         ReturningUser();
