@@ -36,9 +36,16 @@ A path whose names hold spaces goes in double quotes.";
         string line;
         while (!Engine.quit && (line = input.ReadLine()) != null)
         {
-            if (!Run(line))
+            try
             {
-                break;
+                if (!Run(line))
+                {
+                    break;
+                }
+            }
+            catch (FormatException)
+            {
+                Engine.Print("player: not a number in: " + line + "\n" + Usage);
             }
         }
         return 0;
