@@ -203,13 +203,8 @@ namespace UnityEngine
 
         internal static void Remove(Object obj)
         {
-            if (obj is Component c && !(obj is Transform))
-            {
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
-                return;
-            }
-            GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
+            // The game destroys whole objects only.
+            GameObject go = (GameObject)obj;
             if (go.destroyed)
             {
                 return;
