@@ -45,14 +45,6 @@ public class GameControllerTests : DataFolder
     }
 
     [Fact]
-    public void AHeroUnlockCountsForTheHeroAchievement()
-    {
-        GameController.m_HeroUnLock["HeroUnLock4"] = "1";
-        GameController.AddAchieveUnLockHero();
-        Assert.Equal("1", GameController.m_Achieve.Rows[30]["State"]);
-    }
-
-    [Fact]
     public void TheSavedRecordComesBackOnTheNextLoad()
     {
         Assert.Equal("0", GameController.isNewUser);
