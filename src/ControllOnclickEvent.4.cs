@@ -36,7 +36,6 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				// Each hero owns four consecutive rows in m_HeroInfo, one per level 0 to 3, so the
 				// row is roleOrder[i] * 4 + level. For example, hero 2 at level 1 uses row 9.
 				int _curIndex = MainMenu.roleOrder[i] * 4 + int.Parse(GameController.m_HeroLevel["HeroLevel" + MainMenu.roleOrder[i]].ToString());
-				ToolsOnclickEvent.curHeroIndex = _curIndex;//刷新当前英雄/道具Index全局变量
 				layoutArr[i].gameObject.SetActive(true);//item可见
 				layoutArr[i].transform.Find("a"+i).GetComponent<tk2dSprite>().gameObject.SetActive(false);//重置英雄头像图片框不可见
 				layoutArr[i].transform.Find("roleAnim").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);//item内部动画可见
@@ -55,6 +54,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				else
 				{
+					ToolsOnclickEvent.curHeroIndex = _curIndex;//刷新当前英雄/道具Index全局变量
 					// The deploy checkbox is ticked only when the current hero ID matches the
 					// first listed hero.
 					if (GameController.m_HeroID.Equals(MainMenu.roleOrder[ToolsOnclickEvent.lastOnclickIndex].ToString()))

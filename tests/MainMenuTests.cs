@@ -158,6 +158,15 @@ public class MainMenuTests : PlayerTest
     }
 
     [Fact]
+    public void BackFromTheToolsViewTheUpgradeButtonOpensTheFirstHerosInfo()
+    {
+        ReturningUser();
+        Do("click control showToolsUI", "click control showToolsUI", "click control ShowheroInfoWindow");
+        Assert.DoesNotContain("billing: buy 005 -> control.messgaeYiDong", output);
+        Assert.Equal("剑士", Text(UI + "heroInfoWindow/name"));
+    }
+
+    [Fact]
     public void UpgradingAHeroTakesCoinsOrGemsAndWithTooFewCoinsShowsTheMessage()
     {
         ReturningUser();
