@@ -190,6 +190,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
             heroInfoWindow.transform.Find("nextspdValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
 
             heroInfoWindow.transform.Find("shengjiBtn").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            heroInfoWindow.transform.Find("shengjizuanshiBtn").GetComponent<tk2dSprite>().gameObject.SetActive(true);
             heroInfoWindow.transform.Find("enableBtn").GetComponent<tk2dSprite>().gameObject.SetActive(false);
             heroInfoWindow.transform.Find("jiesuoBtn").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 

@@ -167,6 +167,16 @@ public class MainMenuTests : PlayerTest
     }
 
     [Fact]
+    public void TheGemUpgradeButtonComesBackAfterALockedHerosInfo()
+    {
+        ReturningUser();
+        Do("click " + Cards + "3/3 onclick", "click control ShowheroInfoWindow", "wait 1", "click control heroInfoWindowExitBtn", "wait 1");
+        Do("click " + Cards + "0/0 onclick", "click control ShowheroInfoWindow", "wait 1");
+        Assert.True(Active(UI + "heroInfoWindow/shengjizuanshiBtn"));
+        Assert.Equal("5", Text(UI + "heroInfoWindow/shengjizuanshiBtn/moneyIcon/TextMesh"));
+    }
+
+    [Fact]
     public void UpgradingAHeroTakesCoinsOrGemsAndWithTooFewCoinsShowsTheMessage()
     {
         ReturningUser();
