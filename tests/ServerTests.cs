@@ -34,11 +34,10 @@ public class ServerTests : PlayerTest
         base.Dispose();
     }
 
-    /// <summary>Rows of Imei,Name,HeroId,Day,CommonToday,CommonAll,ChallengeToday,ChallengeAll,LastChallenge,BestRank.</summary>
+    /// <summary>Rows of the players file, in the columns of GameServer.Header.</summary>
     private void Players(params string[] rows)
     {
-        File.WriteAllLines(Path.Combine(serverFolder, "players.csv"),
-            new[] { "Imei,Name,HeroId,Day,CommonToday,CommonAll,ChallengeToday,ChallengeAll,LastChallenge,BestRank" }.Concat(rows));
+        File.WriteAllLines(Path.Combine(serverFolder, "players.csv"), new[] { GameServer.Header }.Concat(rows));
     }
 
     private void SomePlayers(string myLastChallenge)

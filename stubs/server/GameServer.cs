@@ -16,7 +16,7 @@ using System.Web;
 
 public sealed class GameServer : IDisposable
 {
-    private const string Header = "Imei,Name,HeroId,Day,CommonToday,CommonAll,ChallengeToday,ChallengeAll,LastChallenge,BestRank";
+    public const string Header = "Imei,Name,HeroId,Day,CommonToday,CommonAll,ChallengeToday,ChallengeAll,LastChallenge,BestRank";
     private readonly HttpListener listener = new HttpListener();
     private readonly string folder;
     private readonly Thread loop;
@@ -121,10 +121,16 @@ public sealed class GameServer : IDisposable
         }).ToList();
     }
 
+    /// <summary>Which of a row's Scores a list ranks by: CommonToday, CommonAll, ChallengeToday or ChallengeAll.</summary>
+    private static int ScoreColumn(bool today, bool challenge)
+    {
+        return (challenge ? 2 : 0) + (today ? 0 : 1);
+    }
+
     /// <summary>The players with a score in that list, best first; a today list holds only today's players.</summary>
     private List<Row> Ranked(bool today, bool challenge)
     {
-        int score = (challenge ? 2 : 0) + (today ? 0 : 1);
+        int score = ScoreColumn(today, challenge);
         string day = DateTime.Now.ToString("yyyy-MM-dd");
         return Players().Where(p => p.Scores[score] > 0 && (!today || p.Day == day)).OrderByDescending(p => p.Scores[score]).ToList();
     }
@@ -132,7 +138,7 @@ public sealed class GameServer : IDisposable
     /// <summary>"myRank,heroId,name,score#rank,heroId,name,score@...": the caller's part is empty when the caller is not listed.</summary>
     private string Ranking(bool today, bool challenge, string imei)
     {
-        int score = (challenge ? 2 : 0) + (today ? 0 : 1);
+        int score = ScoreColumn(today, challenge);
         List<Row> ranked = Ranked(today, challenge);
         Func<Row, string> entry = p => (ranked.IndexOf(p) + 1) + "," + p.HeroId + "," + p.Name + "," + p.Scores[score];
         Row me = ranked.FirstOrDefault(p => p.Imei == imei);
