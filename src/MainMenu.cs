@@ -201,8 +201,9 @@ public class MainMenu : tk2dUIBaseDemoController {
 			spriteAnim[text].Play("Hero_" + roleOrder[text] + "_" + GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString() + "_Down");
 			contentRoot.Find(""+text).GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			
-			// The cost comes from the next level's row; at level 3 it is replaced by "Max".
-			rolpUpCoin.text = GameController.m_HeroInfo.Rows[index+1]["Coin_Up"].ToString() + "升级";
+			// The cost comes from the next level's row; level 3 has none and shows "Max" below.
+			if(!GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("3"))
+				rolpUpCoin.text = GameController.m_HeroInfo.Rows[index+1]["Coin_Up"].ToString() + "升级";
 			if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("0"))
 			{
 				starImg1.SetSprite(starSpriteDate,1);

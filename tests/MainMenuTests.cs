@@ -22,6 +22,12 @@ public class MainMenuTests : PlayerTest
         Assert.Equal("20", Text(UI + "zuanshiNum"));
         Assert.False(Active(UI + "rankBtn"));
         Assert.False(Active(UI + "Btn_jia"));
+        // The last hero listed first at its top level has no next level's price.
+        GameController.m_HeroInfo.Rows[0]["order"] = "15";
+        GameController.m_HeroInfo.Rows[56]["order"] = "1";
+        GameController.m_HeroLevel["HeroLevel14"] = "3";
+        Do("scene mainMenu", "wait 0.1");
+        Assert.Equal("Max", Text(UI + "tools_up_money"));
     }
 
     [Fact]
