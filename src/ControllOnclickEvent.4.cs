@@ -135,7 +135,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 						// upgrade-disabled button for every level from 0 to 3, and the level 3
 						// branch then shows it again.
 						upStartInfo(int.Parse(GameController.m_ToolInfo.Rows[_curIndex]["Level"].ToString()));
-						if (GameController.m_ToolLevel["ToolLevel" + (ToolsOnclickEvent.lastOnclickIndex+1)].ToString() =="3" )
+						if (GameController.m_ToolLevel["ToolLevel" + (MainMenu.toolsOrder[ToolsOnclickEvent.lastOnclickIndex]+1)].ToString() =="3" )
 						{
 							enableOnclickShengjiBtn.gameObject.SetActive(true);
 						}

@@ -247,6 +247,13 @@ public class MainMenuTests : PlayerTest
         Assert.Equal("炸弹", Text(UI + "toolsNameTextMesh"));
         Assert.Equal("2元解锁", Text(UI + "tools_up_money"));
         Assert.Equal("炸死身边所有怪物，范围\n5米", Text(UI + "toolsInfoTextMesh"));
+        // A tool other than tool 0 listed first, at its top level, shows the disabled upgrade button.
+        GameController.m_ToolInfo.Rows[0]["Order"] = "9";
+        GameController.m_ToolInfo.Rows[36]["Order"] = "1";
+        GameController.m_ToolLevel["ToolLevel10"] = "3";
+        Do("scene mainMenu", "wait 0.1", "click control showToolsUI");
+        Assert.Equal("时光沙漏", Text(UI + "toolsNameTextMesh"));
+        Assert.True(Active(UI + "enableOnclickShengjiBtn"));
     }
 
     [Fact]
