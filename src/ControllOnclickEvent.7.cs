@@ -319,6 +319,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	}
 	
 	private void exitNetWaiting() {
+		CancelInvoke ("exitNetWaiting");
 		if(netIsConnect || challengeHeaderId == null || challengeHeaderId.Equals(string.Empty) || challengeHeaderId.Length <= 0) {
 			netIsConnect = false;
 			curSecondConfirm = 7;

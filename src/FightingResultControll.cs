@@ -455,6 +455,7 @@ public class FightingResultControll : MonoBehaviour
     
     private void exitNetWaiting()
     {
+        base.CancelInvoke("exitNetWaiting");
         if (this.netIsConnect)
         {
             this.netIsConnect = false;

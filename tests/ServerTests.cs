@@ -173,11 +173,14 @@ public class ServerTests : PlayerTest
         ReturningUser();
         Do("click control challengeGame", "wait 1");
         Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(UI + "SecondaryConfirmationWindow/Info"));
+        Do("click control secondConfirmExit", "wait 16");           // the waiting timer is spent
+        Assert.False(Active(UI + "SecondaryConfirmationWindow"));
         Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:1");
         GameController.m_ChallengeMode = 1;
-        Do("scene ResultUI", "wait 0.1", "click control againGameOnclick", "wait 1");
+        Do("scene ResultUI", "wait 0.1", "click control againGameOnclick", "wait 16");
         Assert.Contains("error:::", output);
         Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(UI + "SecondaryConfirmationWindow/Info"));
+        Assert.True(Active(UI + "SecondaryConfirmationWindow"));
     }
 
     [Fact]

@@ -191,6 +191,11 @@ namespace UnityEngine
             invokes.Add((time + delay, target, method));
         }
 
+        internal static void Cancel(MonoBehaviour target, string method)
+        {
+            invokes.RemoveAll(i => i.target == target && i.method == method);
+        }
+
         internal static void ScheduleDestroy(Object obj, float delay)
         {
             float at = delay <= 0 ? -1 : time + delay;

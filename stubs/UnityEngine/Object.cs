@@ -209,5 +209,11 @@ namespace UnityEngine
         {
             Engine.Schedule(this, methodName, time);
         }
+
+        /// <summary>Drops this script's pending Invokes of the method.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.Cancel(this, methodName);
+        }
     }
 }
