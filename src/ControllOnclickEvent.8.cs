@@ -688,7 +688,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
     void parseChallengeInfo(string str) {
         String[] dataArr = Regex.Split(str, "#", RegexOptions.IgnoreCase);
 
-        if (dataArr.Length < 2)
+        if (dataArr.Length < 6)
         {
             exitNetWaiting();
             return;
