@@ -276,13 +276,13 @@ public partial class ControllOnclickEvent : MonoBehaviour
 
 	private void closeToolsUpAnim ()
 	{
-		toolsUp_bottom_Anim.Stop ();
+		toolsUp_up_Anim.Stop ();
 		toolsUp_up_Anim.gameObject.SetActive (false);
 	}
 	
 	private void closeToolsBottomAinm ()
 	{
-		toolsUp_up_Anim.Stop ();
+		toolsUp_bottom_Anim.Stop ();
 		toolsUp_bottom_Anim.gameObject.SetActive (false);				
 	}
 
