@@ -243,8 +243,8 @@ public class MainMenu : tk2dUIBaseDemoController {
 	}
 	
 	void Update () {
-		// GetKey fires every frame the key is held, so saving may repeat before the app exits.
-		if(Input.GetKey(KeyCode.Escape))
+		// GetKeyDown fires once a press, so a held key saves and asks to exit once.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			GameController.SaveUserInfo();
 			if(ControllOnclickEvent.channelId == 2)

@@ -109,5 +109,11 @@ namespace UnityEngine
         {
             return key == KeyCode.Escape && Engine.escapeHeld;
         }
+
+        /// <summary>The player holds a key for one frame only, so that frame is the one it goes down in.</summary>
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return GetKey(key);
+        }
     }
 }
