@@ -366,7 +366,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void showMsgWindow(){
 		playButtonAudio();
 		shelterSprite.gameObject.SetActive(true);
-		showScaleWindow(msgWindow, 3);
+		showScaleWindow(msgWindow, msgWindowIndex);
 	}
 	
 	private void exitMsgWindow(){

@@ -8,7 +8,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		playButtonAudio ();
 				
 		switch (curSecondConfirm) {
-		case 0:         //升级英雄时
+		case roleShengjinWindow:         //升级英雄时
 			if (layoutArr == null) {
 				initRoleToolsLayoutArr();
 			}
@@ -32,18 +32,18 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				shelterSprite.gameObject.SetActive (false);
 				Invoke ("showSucAnim", 0.5f);
 			} else if (channelId == 2) { //还有 磁点
-				curSecondConfirm = 12;
+				curSecondConfirm = mobileNoMoney;
 				mobileNoMoneyInfo = "您的绿豆不足了,完成任务和成就可获得大量绿豆哦.";
 				exitScaleWindow();
 				Invoke ("showSecondConfirmWindow", 0.4f);
 			}else {
 				noMoneyTipStr = "绿豆不足,是否去商场购买?";
-				curSecondConfirm = 6;
+				curSecondConfirm = upNoMoneyWindow;
 				exitScaleWindow ();
 				Invoke ("showSecondConfirmWindow", 0.4f);
 			}
 			break;
-		case 1:     //升级道具时
+		case toolsShengjiWindow:     //升级道具时
 			if (GameController.m_CoinNum >= int.Parse (GameController.m_ToolInfo.Rows [ToolsOnclickEvent.curToolsIndex + 1] ["Coin_Up"].ToString())) {
 				GameController.m_CoinNum -= int.Parse (GameController.m_ToolInfo.Rows [ToolsOnclickEvent.curToolsIndex + 1] ["Coin_Up"].ToString());
 				GameController.m_ToolLevel ["ToolLevel" + (MainMenu.toolsOrder [ToolsOnclickEvent.lastOnclickIndex] + 1)] = int.Parse (GameController.m_ToolLevel ["ToolLevel" + (MainMenu.toolsOrder [ToolsOnclickEvent.lastOnclickIndex] + 1)].ToString ()) + 1 + string.Empty;		
@@ -67,7 +67,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				shelterSprite.gameObject.SetActive (false);
 				Invoke ("showSucAnim", 0.5f);
 			} else if (channelId == 2) { //还有 磁点
-				curSecondConfirm = 12;
+				curSecondConfirm = mobileNoMoney;
 				mobileNoMoneyInfo = "您的绿豆不足了,完成任务和成就可获得大量绿豆哦.";
 				exitScaleWindow();
 				Invoke ("showSecondConfirmWindow", 0.4f);
@@ -76,7 +76,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showToast ("绿豆不足",0.4f);
 			}
 			break;
-		case 2:     //解锁 英雄时
+		case roleUnlockWindow:     //解锁 英雄时
 			if (layoutArr == null) {
 				initRoleToolsLayoutArr();
 			}
@@ -100,7 +100,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				CheckBoxBarrier.gameObject.SetActive(false);
 			} else if(channelId == 2) {
 							//还有 磁点
-				curSecondConfirm = 12;
+				curSecondConfirm = mobileNoMoney;
 				mobileNoMoneyInfo = "您的绿豆不足了,参加挑战模式,从BOSS身上可获得大量绿豆.";
 				exitScaleWindow();
 				Invoke ("showSecondConfirmWindow", 0.4f);
@@ -109,7 +109,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showToast("绿豆不足",0.4f);
 			}
 			break;
-		case 3:     //解锁道具时
+		case toolsUnlockWindow:     //解锁道具时
 			if (channelId == 2 && GameController.m_ToolInfo.Rows [ToolsOnclickEvent.curSouIndex] ["Coin_Unlock"].ToString ().StartsWith ("-")) {
 				GameController.m_ToolUnLock ["ToolUnLock" + (MainMenu.toolsOrder [ToolsOnclickEvent.curSouOnclickIndex] + 1)] = "1";
 				layoutArr [ToolsOnclickEvent.curSouOnclickIndex].transform.Find ("suoImg").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
@@ -127,7 +127,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			} else {
 				exitScaleWindow ();
 				if(channelId == 2) {  //还有 磁点
-					curSecondConfirm = 12;
+					curSecondConfirm = mobileNoMoney;
 					mobileNoMoneyInfo = "您的绿豆不足了,参加挑战模式,从BOSS身上可获得大量绿豆.";
 					exitScaleWindow();
 					Invoke ("showSecondConfirmWindow", 0.4f);
@@ -136,7 +136,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 			}
 			break;
-		case 4:     //商城中购买衣服时
+		case shopBuyWindow:     //商城中购买衣服时
 			if (channelId == 7 && needShowConfir) {
 				if (shopPageIndex == 0) {
 					SecondaryConfirmationWindow.transform.Find ("Info").GetComponent<tk2dTextMesh> ().text = "购买" + shopName [3 * shopPageIndex + shopBuyOnclick.onclickIndex + 1] + "需要花费" + shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex + 1] + "人民币,由世纪电盈精品游戏代收,不含通信费,客服电话:4001234567.";
@@ -149,7 +149,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				messgae ("购买成功");
 			}
 			break;
-		case 5:     //用黄豆升级英雄时
+		case roleGemShengjiWindow:     //用黄豆升级英雄时
 			if (layoutArr == null) {
 				initRoleToolsLayoutArr();
 			}
@@ -174,19 +174,19 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showSucAnim ();
 			} else {
 				noMoneyTipStr = "黄豆不足,是否去商场购买?";
-				curSecondConfirm = 6;
+				curSecondConfirm = upNoMoneyWindow;
 				exitScaleWindow ();
 				Invoke ("showSecondConfirmWindow", 0.4f);
 			}
 			break;
-		case 6:     //豆子不足，跳转到 商场
+		case upNoMoneyWindow:     //豆子不足，跳转到 商场
 			exitScaleWindow ();
 			Invoke ("showShopWindow", 0.4f);
 			break;
-		case 7:     //挑战模式，网络连接不上
+		case failedToConnection:     //挑战模式，网络连接不上
 			challengeGame ();
 			break;
-		case 8:     //挑战模式，没有解锁英雄
+		case heroIsLock:     //挑战模式，没有解锁英雄
 			exitScaleWindow ();
 			if (MainUI.gameObject.activeSelf) {
 				MainUI.gameObject.SetActive (false);
@@ -194,18 +194,18 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			}
 			shelterSprite.gameObject.SetActive(false);
 			break;
-		case 9:     //挑战模式，没有黄豆,跳转商城界面
+		case challengeGameNoMoney:     //挑战模式，没有黄豆,跳转商城界面
 			Invoke ("showShopWindow", 0.4f);
 			break;
-		case 10:    //挑战模式，花钱玩
+		case isPayMoneyChanllengeGame:    //挑战模式，花钱玩
 			if(GameController.m_GemNum <=0 ){
 				if(channelId == 2) {  //还有 磁点
-					curSecondConfirm = 12;
+					curSecondConfirm = mobileNoMoney;
 					mobileNoMoneyInfo = "您的黄豆不足了,请明天再来挑战吧.";
 					secondConfirmExit ();
 					Invoke ("showSecondConfirmWindow", 0.4f);
 				} else {
-					curSecondConfirm = 9;
+					curSecondConfirm = challengeGameNoMoney;
 					Invoke ("showSecondConfirmWindow", 0.5f);
 				}
 			}else {
@@ -217,11 +217,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				secondConfirmExit ();
 			}
 			break;
-		case 11:    //有新的版本，跳转强制跳转到下载页面的 url
+		case updateApk:    //有新的版本，跳转强制跳转到下载页面的 url
 			Application.OpenURL (updateUrl);
 			secondConfirmExit ();
 			break;
-		case 12:    //挑战模式中对话
+		case mobileNoMoney:    //挑战模式中对话
 			secondConfirmExit ();
 			break;
 		}
@@ -231,19 +231,19 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	{
 		playButtonAudio ();
 		switch (curSecondConfirm) {
-		case 0:
-		case 1:
-		case 2:
-		case 3:
-		case 4:
-		case 5:
-		case 6:
-		case 7:
-		case 8:
-		case 9:
-		case 10:
-		case 11:
-		case 12:
+		case roleShengjinWindow:
+		case toolsShengjiWindow:
+		case roleUnlockWindow:
+		case toolsUnlockWindow:
+		case shopBuyWindow:
+		case roleGemShengjiWindow:
+		case upNoMoneyWindow:
+		case failedToConnection:
+		case heroIsLock:
+		case challengeGameNoMoney:
+		case isPayMoneyChanllengeGame:
+		case updateApk:
+		case mobileNoMoney:
 			exitScaleWindow ();
 			shelterSprite.gameObject.SetActive (false);
 			break;
@@ -312,7 +312,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			shelterSprite.gameObject.SetActive (true);
 		}
 		netUIIsClosed = false;
-		showScaleWindow (ToastWindow, 10);
+		showScaleWindow (ToastWindow, ToastWindowIndex);
 		ToastWindow.transform.Find ("TextMesh").GetComponent<tk2dTextMesh> ().text = "正在获取挑战模式的相关资料,\n请保持网络的通畅...";
 		netIsConnect = true;
 		Invoke ("exitNetWaiting", 15f);
@@ -322,7 +322,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		CancelInvoke ("exitNetWaiting");
 		if(netIsConnect || challengeHeaderId == null || challengeHeaderId.Equals(string.Empty) || challengeHeaderId.Length <= 0) {
 			netIsConnect = false;
-			curSecondConfirm = 7;
+			curSecondConfirm = failedToConnection;
 			showSecondConfirmWindow();
 		} else {
 			if(netUIIsClosed) {
@@ -338,7 +338,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	
 	private void intoChallengeGame() {
 		if(GameController.m_HeroUnLock ["HeroUnLock"+challengeHeaderId].ToString().Equals("0")) {
-			curSecondConfirm = 8;
+			curSecondConfirm = heroIsLock;
 			eixtWindow();
 			Invoke ("showSecondConfirmWindow", 0.5f);
 		} else if(isFree.Equals("1")) {
@@ -347,7 +347,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			startGameLogic ();
 			secondConfirmExit();
 		} else {
-			curSecondConfirm = 10;
+			curSecondConfirm = isPayMoneyChanllengeGame;
 			eixtWindow();
 			Invoke ("showSecondConfirmWindow", 0.5f);
 		}
@@ -362,10 +362,9 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	
 	private void showUnlockWindow() {
 		playTipAudio();
-		int index = curSecondConfirm;
 		unlockWindow.transform.Find ("anim").GetComponent<tk2dSpriteAnimator> ().gameObject.SetActive(false);
-		showScaleWindow (unlockWindow, 11);
-		if (index == 2) {//如果是角色解锁
+		showScaleWindow (unlockWindow, unlockWindowIndex);
+		if (curSecondConfirm == roleUnlockWindow) {//如果是角色解锁
 			unlockWindow.transform.Find ("Title").GetComponent<tk2dTextMesh> ().text = "英雄解锁";
 			unlockWindow.transform.Find ("info3").GetComponent<tk2dTextMesh> ().text = "英雄!";
 			unlockWindow.transform.Find ("info2").GetComponent<tk2dTextMesh> ().text = GameController.m_HeroInfo.Rows [ToolsOnclickEvent.curSouIndex] ["Name"].ToString ();
@@ -373,7 +372,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			unlockWindow.transform.Find ("roleAnim").GetComponent<tk2dSpriteAnimator> ().gameObject.SetActive(true);
 			unlockWindow.transform.Find ("roleAnim").GetComponent<tk2dSpriteAnimator> ().Play ("Hero_" + MainMenu.roleOrder [ToolsOnclickEvent.curSouOnclickIndex] + "_0_Down");
 			Invoke ("exitUnlockWindow", 2f);
-		} else if (index == 3) {//道具解锁
+		} else if (curSecondConfirm == toolsUnlockWindow) {//道具解锁
 			unlockWindow.transform.Find ("Title").GetComponent<tk2dTextMesh> ().text = "道具解锁";
 			unlockWindow.transform.Find ("info3").GetComponent<tk2dTextMesh> ().text = "道具!";
 			unlockWindow.transform.Find ("info2").GetComponent<tk2dTextMesh> ().text = GameController.m_ToolInfo.Rows [ToolsOnclickEvent.curSouIndex] ["Name"].ToString ();
@@ -402,7 +401,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void showAboutWindow () {
 		playButtonAudio ();
 		shelterSprite.gameObject.SetActive(true);
-		showScaleWindow (aboutWindow, 1);
+		showScaleWindow (aboutWindow, aboutWindowIndex);
 	
 	}
 	
@@ -445,7 +444,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		}
 		zuanshiNum.text = GameController.m_GemNum + string.Empty;
 		moneyNum.text = GameController.m_CoinNum + string.Empty;
-		beforeWindowIndex = 4;
+		beforeWindowIndex = shopWindowIndex;
 		showToast(str,shopWindow,0.4f);
 	}
 	

@@ -80,7 +80,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
         }
         else
         {
-            curSecondConfirm = 2;
+            curSecondConfirm = roleUnlockWindow;
             eixtWindow();
             Invoke("showSecondConfirmWindow", 0.5f);
         }
@@ -215,7 +215,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
     {
         playButtonAudio();
         shelterSprite.gameObject.SetActive(true);
-        showWindow(rankTaskChengjiuWindow, 8);
+        showWindow(rankTaskChengjiuWindow, rankTaskChengjiuWindowIndex);
         taskOptionCardOnClicked();
         initTaskInfo();
     }
@@ -333,11 +333,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
             {
                 value = GameController.m_BoomKillSum;
             }
-            else if (m_curtask == rankWindowIndex)
+            else if (m_curtask == 13)
             {
                 value = GameController.m_GtdpSum;
             }
-            else if (m_curtask == challengeWindowIndex)
+            else if (m_curtask == 14)
             {
                 value = (int)GameController.m_RoundTime;
             }

@@ -415,7 +415,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 
 	private void showTaskTiaoguoAnim(){
-		showScaleWindow (taskTiaoguoWindow, 9);
+		showScaleWindow (taskTiaoguoWindow, taskTiaoguoWindowIndex);
 	}
 	
 	private void exitTaskTiaoguoWindow(){
@@ -426,7 +426,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 
 	private void showTaskWindowAnim(){
-		showWindow (rankTaskChengjiuWindow, 8);
+		showWindow (rankTaskChengjiuWindow, rankTaskChengjiuWindowIndex);
 	}
 	//--------------------------------------------------------
 

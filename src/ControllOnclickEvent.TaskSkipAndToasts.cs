@@ -104,9 +104,9 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			moneyNum.text = GameController.m_CoinNum + "";
 		}else{
 			exitScaleWindow();
-			// Index 8 is what showBeforWindow passes to showWindow when it reopens
+			// showBeforWindow passes this index to showWindow when it reopens
 			// rankTaskChengjiuWindow after the notice.
-			beforeWindowIndex = 8;
+			beforeWindowIndex = rankTaskChengjiuWindowIndex;
 			// The notice opens after 0.4 s, and closeToastWindow then restores the
 			// task/achievement window.
 			showToast("绿豆不足", rankTaskChengjiuWindow, 0.4f);
@@ -118,8 +118,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 
 	private void showToastWindow(){
-		// 10 is the window index given to showScaleWindow for the toast.
-		showScaleWindow(ToastWindow, 10);
+		showScaleWindow(ToastWindow, ToastWindowIndex);
 	}
 	
 	private void showToast(string str){
@@ -134,7 +133,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		}
 
 		ToastWindow.gameObject.SetActive(true);
-		showScaleWindow(ToastWindow, 10);
+		showScaleWindow(ToastWindow, ToastWindowIndex);
 		ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = str;
 		
 		// Closes after 3 s with no window restored; use the overloads that take a window to bring
@@ -196,7 +195,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			shelterSprite.gameObject.SetActive(true);
 		}
 
-		showScaleWindow(ToastWindow, 10);
+		showScaleWindow(ToastWindow, ToastWindowIndex);
 		ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = str;
 		
 		curShowBeforeWindow = window;
@@ -274,26 +273,25 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		{
 			shelterSprite.gameObject.SetActive(true);
 		}
-		// 6 is the window index given to showScaleWindow for this dialog. Each branch must set
-		// Info, title and button text, because the dialog is shared and otherwise keeps the last
-		// case's text.
-		showScaleWindow(SecondaryConfirmationWindow, 6);
+		// Each branch must set Info, title and button text, because the dialog is shared and
+		// otherwise keeps the last case's text.
+		showScaleWindow(SecondaryConfirmationWindow, SecondaryConfirWindowIndex);
 		
 		//根据二次确认窗口不同,显示不同的提示类容,按钮的文字提示.
-		if (curSecondConfirm == 0){
+		if (curSecondConfirm == roleShengjinWindow){
 			// The price comes from the next row (curHeroIndex + 1), so the current row must not be
 			// the last one in m_HeroInfo.
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Name"].ToString() + "升级需要" + GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex + 1]["Coin_Up"].ToString() + "个绿豆是否升级?";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "人物升级";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
-		}else if (curSecondConfirm == 1){
+		}else if (curSecondConfirm == toolsShengjiWindow){
 			// As with heroes, the cost and next-level description are read from the following row
 			// of m_ToolInfo.
 			string s = GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Name"].ToString() + "升级需要" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex + 1]["Coin_Up"].ToString() + "个绿豆,是否升级?" + "\n" + "下一等级:" + "\n" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex + 1]["Info"].ToString();
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = s;
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "道具升级";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
-		}else if (curSecondConfirm == 2){
+		}else if (curSecondConfirm == roleUnlockWindow){
 			//渠道2解锁是用现金支付,所以会返回负数
 			if (channelId == 2 && GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Coin_Up"].ToString().StartsWith("-")){
 				// Substring(1) drops the leading minus sign so the cash price shows as a positive
@@ -304,7 +302,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			}
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "人物解锁";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "解  锁";
-		}else if (curSecondConfirm == 3){
+		}else if (curSecondConfirm == toolsUnlockWindow){
 			//渠道2解锁是用现金支付,所以会返回负数
 			if (channelId == 2 && GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Coin_Unlock"].ToString().StartsWith("-")){
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Name"].ToString() + "解锁需要" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Coin_Unlock"].ToString().Substring(1) + "元,是否解锁?";
@@ -313,37 +311,37 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			}
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "道具解锁";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "解  锁";
-		}else if (curSecondConfirm == 5){
+		}else if (curSecondConfirm == roleGemShengjiWindow){
 			// Same as case 0 but reads Gem_up from the next row for the beans-priced upgrade.
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Name"].ToString() + "升级需要" + GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex + 1]["Gem_up"].ToString() + "个黄豆是否升级?";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "人物升级";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
-		}else if (curSecondConfirm == 6){
+		}else if (curSecondConfirm == upNoMoneyWindow){
 			// noMoneyTipStr must be set before this case is shown.
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = noMoneyTipStr;
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "确  定";
-		}else if (curSecondConfirm == 7){
+		}else if (curSecondConfirm == failedToConnection){
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "获取资料失败,请确认网络通畅后再试.";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "重  试";
-		}else if (curSecondConfirm == 8){
+		}else if (curSecondConfirm == heroIsLock){
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "您还没有解锁今日的挑战英雄,请解锁后再来挑战.";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "去解锁";
-		}else if (curSecondConfirm == 9){
+		}else if (curSecondConfirm == challengeGameNoMoney){
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "黄豆不够啦,购买后再来挑战吧!";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "购  买";
-		}else if (curSecondConfirm == 10){
+		}else if (curSecondConfirm == isPayMoneyChanllengeGame){
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "今日您已经免费挑战过了,再次挑战需要花费一个黄豆的入场费,继续挑战吗?";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "挑  战";
-		}else if (curSecondConfirm == 11){
+		}else if (curSecondConfirm == updateApk){
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "检测到新版本,是否升级?";
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
-		}else if (curSecondConfirm == 12){
+		}else if (curSecondConfirm == mobileNoMoney){
 			// mobileNoMoneyInfo must be set before this case is shown.
 			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = mobileNoMoneyInfo;
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "";

@@ -294,7 +294,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		// The list items must exist before the tab handler below fills them.
 		shopInitInfo();//检查是升级钥匙、能量药剂、仙女魔杖等是否需添加item按钮
 		zuanshiOptionCardClickEvent();//钻石页签Option点击事件 
-		showWindow(shopWindow, 4);
+		showWindow(shopWindow, shopWindowIndex);
 	}
 	
 

@@ -57,7 +57,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
             curWindow.transform.position = new Vector3(curWindow.transform.position.x, curWindow.transform.position.y + windowSpeed, curWindow.transform.position.z);
             switch (curWindowIndex)
             {
-                case 0:
+                case setWindowIndex:
                     if (curWindow.transform.position.y < -30)
                     {
                         windowSpeed++;
@@ -69,7 +69,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 1:
+                case aboutWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -81,7 +81,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 14:
+                case challengeWindowIndex:
                     if (curWindow.transform.position.y < -43)
                     {
                         windowSpeed++;
@@ -93,7 +93,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 2:
+                case helpWindowIndex:
                     if (curWindow.transform.position.y < -30)
                     {
                         windowSpeed++;
@@ -104,7 +104,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         upWindow = false;
                     }
                     break;
-                case 3:
+                case msgWindowIndex:
                     if (curWindow.transform.position.y < -30)
                     {
                         windowSpeed++;
@@ -115,7 +115,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         upWindow = false;
                     }
                     break;
-                case 4:
+                case shopWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -126,7 +126,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         upWindow = false;
                     }
                     break;
-                case 5:
+                case creadRoleWindowIndex:
                     if (curWindow.transform.position.y < -30)
                     {
                         windowSpeed++;
@@ -138,7 +138,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 6:
+                case SecondaryConfirWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -150,7 +150,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 7:
+                case heroInfoWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -162,7 +162,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 8:
+                case rankTaskChengjiuWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -174,7 +174,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 13:
+                case rankWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -186,7 +186,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 9:
+                case taskTiaoguoWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -197,7 +197,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         upWindow = false;
                     }
                     break;
-                case 10:
+                case ToastWindowIndex:
                     if (curWindow.transform.position.y < -40)
                     {
                         windowSpeed++;
@@ -217,7 +217,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
             curWindow.transform.position = new Vector3(curWindow.transform.position.x, curWindow.transform.position.y - windowSpeed, curWindow.transform.position.z);
             switch (curWindowIndex)
             {
-                case 0:
+                case setWindowIndex:
                     if (curWindow.transform.position.y <= -58)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
@@ -226,7 +226,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 1:
+                case aboutWindowIndex:
                     if (curWindow.transform.position.y <= -62)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -62, curWindow.transform.position.z);
@@ -235,7 +235,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
                     }
                     break;
-                case 2:
+                case helpWindowIndex:
                     if (curWindow.transform.position.y <= -62)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -62, curWindow.transform.position.z);
@@ -243,7 +243,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 14:
+                case challengeWindowIndex:
                     if (curWindow.transform.position.y <= -73)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -73, curWindow.transform.position.z);
@@ -251,7 +251,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 3:
+                case msgWindowIndex:
                     if (curWindow.transform.position.y <= -58)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
@@ -259,7 +259,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 4:
+                case shopWindowIndex:
                     if (curWindow.transform.position.y <= -70)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
@@ -267,7 +267,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 5:
+                case creadRoleWindowIndex:
                     if (curWindow.transform.position.y <= -58)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
@@ -275,18 +275,18 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 6:
+                case SecondaryConfirWindowIndex:
                     if (curWindow.transform.position.y <= -58)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
                         downWindow = false;
-                        if (curSecondConfirm != 6)
+                        if (curSecondConfirm != upNoMoneyWindow)
                         {
                             curWindow.gameObject.SetActive(false);
                         }
                     }
                     break;
-                case 7:
+                case heroInfoWindowIndex:
                     if (curWindow.transform.position.y <= -70)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
@@ -294,7 +294,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 8:
+                case rankTaskChengjiuWindowIndex:
                     if (curWindow.transform.position.y <= -70)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
@@ -302,7 +302,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 13:
+                case rankWindowIndex:
                     if (curWindow.transform.position.y <= -70)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
@@ -310,7 +310,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 9:
+                case taskTiaoguoWindowIndex:
                     if (curWindow.transform.position.y <= -58)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
@@ -318,7 +318,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
                         curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 10:
+                case ToastWindowIndex:
                     if (curWindow.transform.position.y <= -58)
                     {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
@@ -439,42 +439,42 @@ public partial class ControllOnclickEvent : MonoBehaviour {
         curWindowIndex = index;
         switch (index)
         {
-            case 0:
+            case setWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
                 break;
-            case 1:
+            case aboutWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -62, curWindow.transform.position.z);
                 break;
-            case 2:
+            case helpWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -62, curWindow.transform.position.z);
                 break;
-            case 3:
+            case msgWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
                 break;
-            case 4:
+            case shopWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
                 break;
-            case 5:
+            case creadRoleWindowIndex:
                 break;
-            case 6:
+            case SecondaryConfirWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
                 break;
-            case 7:
+            case heroInfoWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
                 break;
-            case 8:
+            case rankTaskChengjiuWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
                 break;
-            case 14:
+            case challengeWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -73, curWindow.transform.position.z);
                 break;
-            case 13:
+            case rankWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70, curWindow.transform.position.z);
                 break;
-            case 9:
+            case taskTiaoguoWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
                 break;
-            case 10:
+            case ToastWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58, curWindow.transform.position.z);
                 break;
         }
@@ -489,31 +489,31 @@ public partial class ControllOnclickEvent : MonoBehaviour {
         scaleSmall = false;
         switch (curWindowIndex)
         {
-            case 0:
+            case setWindowIndex:
                 break;
-            case 1:
+            case aboutWindowIndex:
                 break;
-            case 2:
+            case helpWindowIndex:
                 break;
-            case 3:
+            case msgWindowIndex:
                 break;
-            case 4:
+            case shopWindowIndex:
                 break;
-            case 14:
+            case challengeWindowIndex:
                 break;
-            case 5:
+            case creadRoleWindowIndex:
                 break;
-            case 6:
+            case SecondaryConfirWindowIndex:
                 break;
-            case 7:
+            case heroInfoWindowIndex:
                 break;
-            case 8:
+            case rankTaskChengjiuWindowIndex:
                 break;
-            case 13:
+            case rankWindowIndex:
                 break;
-            case 9:
+            case taskTiaoguoWindowIndex:
                 break;
-            case 10:
+            case ToastWindowIndex:
                 break;
         }
     }
@@ -547,9 +547,9 @@ public partial class ControllOnclickEvent : MonoBehaviour {
         scaleBig = false;
         switch (curWindowIndex)
         {
-            case 11:
+            case unlockWindowIndex:
                 break;
-            case 4:
+            case shopWindowIndex:
                 curWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().wordWrapWidth = 422;
                 curWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().transform.localScale = new Vector3(1.5f,1.5f,1);
                 break;
@@ -599,7 +599,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
             Debug.Log("getData:::" + localWWW.text);
             if(!(localWWW.text=="-1"||localWWW.text.Equals("-1")||localWWW.text.StartsWith("-1")||localWWW.text.Contains("error"))){
                 updateUrl = localWWW.text;
-                curSecondConfirm = 11;
+                curSecondConfirm = updateApk;
                 showSecondConfirmWindow();
             }
         }

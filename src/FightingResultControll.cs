@@ -132,7 +132,7 @@ public class FightingResultControll : MonoBehaviour
         FightingResultControll.shopPageIndex = 0;
         this.shopInitInfo();
         this.zuanshiOptionCardClickEvent();
-        this.showWindow(this.shopWindow, 2);
+        this.showWindow(this.shopWindow, FightingResultControll.shopWindowIndex);
     }
     
     private void moneyOptionCardClickEvent()
@@ -446,7 +446,7 @@ public class FightingResultControll : MonoBehaviour
         {
             this.shelterSprite.gameObject.SetActive(true);
         }
-        FightingResultControll.showScaleWindow(this.ToastWindow, 0);
+        FightingResultControll.showScaleWindow(this.ToastWindow, FightingResultControll.ToastWindowIndex);
         ((tk2dTextMesh)this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>()).text = "正在获取挑战模式的相关资料,\n请保持网络的通畅...";
         this.netIsConnect = true;
         this.netUIIsClosed = false;
@@ -459,7 +459,7 @@ public class FightingResultControll : MonoBehaviour
         if (this.netIsConnect)
         {
             this.netIsConnect = false;
-            FightingResultControll.curSecondConfirm = 1;
+            FightingResultControll.curSecondConfirm = FightingResultControll.failedToConnection;
             this.showSecondConfirmWindow();
         }
         else
@@ -473,7 +473,7 @@ public class FightingResultControll : MonoBehaviour
             this.shelterSprite.gameObject.SetActive(false);
             this.initChallengeInfo();
             this.shelterSprite.gameObject.SetActive(true);
-            this.showWindow(this.challengeWindow, 1);
+            this.showWindow(this.challengeWindow, FightingResultControll.challengeWindowIndex);
         }
     }
     
@@ -495,7 +495,7 @@ public class FightingResultControll : MonoBehaviour
     
     private void intoChallengeGame()
     {
-        FightingResultControll.curSecondConfirm = 3;
+        FightingResultControll.curSecondConfirm = FightingResultControll.isPayMoneyChanllengeGame;
         FightingResultControll.eixtWindow();
         base.Invoke("showSecondConfirmWindow", 0.5f);
     }
@@ -513,15 +513,15 @@ public class FightingResultControll : MonoBehaviour
         {
             this.shelterSprite.gameObject.SetActive(true);
         }
-        FightingResultControll.showScaleWindow(this.SecondaryConfirmationWindow, 3);
+        FightingResultControll.showScaleWindow(this.SecondaryConfirmationWindow, FightingResultControll.SecondaryConfirWindowIndex);
         switch (FightingResultControll.curSecondConfirm)
         {
-            case 1:
+            case failedToConnection:
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "获取资料失败,请确认网络通畅后再试.";
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>()).text = string.Empty;
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "重  试";
                 break;
-            case 2:
+            case challengeGameNoMoney:
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>()).text = string.Empty;
                 if (ControllOnclickEvent.channelId == 2)
                 {
@@ -534,7 +534,7 @@ public class FightingResultControll : MonoBehaviour
                     ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "购  买";
                 }
                 break;
-            case 3:
+            case isPayMoneyChanllengeGame:
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "今日您已经免费挑战过了,再次挑战需要花费一个黄豆的入场费,继续挑战吗?";
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>()).text = string.Empty;
                 ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "挑  战";
@@ -603,16 +603,16 @@ public class FightingResultControll : MonoBehaviour
         int num = index;
         switch (num)
         {
-            case 0:
+            case ToastWindowIndex:
                 FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -58f, FightingResultControll.curWindow.transform.position.z);
                 break;
-            case 1:
+            case challengeWindowIndex:
                 FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -73f, FightingResultControll.curWindow.transform.position.z);
                 break;
-            case 2:
+            case shopWindowIndex:
                 FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -70f, FightingResultControll.curWindow.transform.position.z);
                 break;
-            case 3:
+            case SecondaryConfirWindowIndex:
                 FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -58f, FightingResultControll.curWindow.transform.position.z);
                 break;
         }
@@ -671,7 +671,7 @@ public class FightingResultControll : MonoBehaviour
             FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, FightingResultControll.curWindow.transform.position.y + FightingResultControll.windowSpeed, FightingResultControll.curWindow.transform.position.z);
             switch (FightingResultControll.curWindowIndex)
             {
-                case 0:
+                case ToastWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y < -40f)
                     {
                         FightingResultControll.windowSpeed += 1f;
@@ -682,7 +682,7 @@ public class FightingResultControll : MonoBehaviour
                         FightingResultControll.upWindow = false;
                     }
                     break;
-                case 1:
+                case challengeWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y < -43f)
                     {
                         FightingResultControll.windowSpeed += 1f;
@@ -693,7 +693,7 @@ public class FightingResultControll : MonoBehaviour
                         FightingResultControll.upWindow = false;
                     }
                     break;
-                case 2:
+                case shopWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y < -40f)
                     {
                         FightingResultControll.windowSpeed += 1f;
@@ -704,7 +704,7 @@ public class FightingResultControll : MonoBehaviour
                         FightingResultControll.upWindow = false;
                     }
                     break;
-                case 3:
+                case SecondaryConfirWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y < -40f)
                     {
                         FightingResultControll.windowSpeed += 1f;
@@ -723,7 +723,7 @@ public class FightingResultControll : MonoBehaviour
             FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, FightingResultControll.curWindow.transform.position.y - FightingResultControll.windowSpeed, FightingResultControll.curWindow.transform.position.z);
             switch (FightingResultControll.curWindowIndex)
             {
-                case 0:
+                case ToastWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y <= -58f)
                     {
                         FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -58f, FightingResultControll.curWindow.transform.position.z);
@@ -731,7 +731,7 @@ public class FightingResultControll : MonoBehaviour
                         FightingResultControll.curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 1:
+                case challengeWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y <= -73f)
                     {
                         FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -73f, FightingResultControll.curWindow.transform.position.z);
@@ -739,7 +739,7 @@ public class FightingResultControll : MonoBehaviour
                         FightingResultControll.curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 2:
+                case shopWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y <= -70f)
                     {
                         FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -70f, FightingResultControll.curWindow.transform.position.z);
@@ -747,7 +747,7 @@ public class FightingResultControll : MonoBehaviour
                         FightingResultControll.curWindow.gameObject.SetActive(false);
                     }
                     break;
-                case 3:
+                case SecondaryConfirWindowIndex:
                     if (FightingResultControll.curWindow.transform.position.y <= -58f)
                     {
                         FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -58f, FightingResultControll.curWindow.transform.position.z);
@@ -784,11 +784,11 @@ public class FightingResultControll : MonoBehaviour
         this.playButtonAudio();
         switch (FightingResultControll.curSecondConfirm)
         {
-            case 1:
+            case failedToConnection:
                 this.showNetWaiting();
                 this.getChallengeInfo();
                 break;
-            case 2:
+            case challengeGameNoMoney:
                 if (ControllOnclickEvent.channelId == 2)
                 {
                     this.secondConfirmExit();
@@ -798,10 +798,10 @@ public class FightingResultControll : MonoBehaviour
                     base.Invoke("showShopWindow", 0.4f);
                 }
                 break;
-            case 3:
+            case isPayMoneyChanllengeGame:
                 if (GameController.m_GemNum <= 0)
                 {
-                    FightingResultControll.curSecondConfirm = 2;
+                    FightingResultControll.curSecondConfirm = FightingResultControll.challengeGameNoMoney;
                     this.secondConfirmExit();
                     base.Invoke("showSecondConfirmWindow", 0.5f);
                 }
@@ -814,7 +814,7 @@ public class FightingResultControll : MonoBehaviour
                     Application.LoadLevel("Demo");
                 }
                 break;
-            case 4:
+            case shopBuyWindow:
                 if (ControllOnclickEvent.channelId == 7 && ControllOnclickEvent.needShowConfir)
                 {
                     if (FightingResultControll.shopPageIndex == 0)
@@ -910,7 +910,7 @@ public class FightingResultControll : MonoBehaviour
                 GameController.m_Pay += float.Parse(ControllOnclickEvent.shopPrice[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex]);
             }
         }
-        this.beforeWindowIndex = 2;
+        this.beforeWindowIndex = FightingResultControll.shopWindowIndex;
         this.showToast(str, this.shopWindow, 0.4f);
     }
     
@@ -941,6 +941,6 @@ public class FightingResultControll : MonoBehaviour
     
     private void showToastWindow()
     {
-        FightingResultControll.showScaleWindow(this.ToastWindow, 0);
+        FightingResultControll.showScaleWindow(this.ToastWindow, FightingResultControll.ToastWindowIndex);
     }
 }

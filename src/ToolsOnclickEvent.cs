@@ -311,8 +311,8 @@ public class ToolsOnclickEvent : MonoBehaviour
 
 	void toolsSuoOnclick()
 	{
-		// Code 3 tells the confirmation window that it is confirming a tool unlock.
-		ControllOnclickEvent.curSecondConfirm = 3;
+		// Tells the confirmation window that it is confirming a tool unlock.
+		ControllOnclickEvent.curSecondConfirm = ControllOnclickEvent.toolsUnlockWindow;
 		shelterSprite.gameObject.SetActive(true);
 		SecondaryConfirmationWindow.gameObject.SetActive(true);
 		if(ControllOnclickEvent.channelId == 2 && GameController.m_ToolInfo.Rows[curSouIndex]["Coin_Unlock"].ToString().StartsWith("-"))

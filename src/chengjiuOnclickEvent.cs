@@ -96,11 +96,11 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 	}
 	
 	void showWinWindow(){
-		ControllOnclickEvent.showScaleWindow(chengjiuWanchengWindow, 12);
+		ControllOnclickEvent.showScaleWindow(chengjiuWanchengWindow, ControllOnclickEvent.windowWinIndex);
 	}
 	
 	void showTaskInfoWindow(){
-		ControllOnclickEvent.showWindow (rankTaskChengjiuWindow, 8);
+		ControllOnclickEvent.showWindow (rankTaskChengjiuWindow, ControllOnclickEvent.rankTaskChengjiuWindowIndex);
 	}
 	
 	void text(){

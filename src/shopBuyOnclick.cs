@@ -34,7 +34,7 @@ public class shopBuyOnclick : MonoBehaviour
 		shelterSprite.gameObject.SetActive(true) ;
 		if(ControllOnclickEvent.isRoleUIShop == true)
 		{
-			ControllOnclickEvent.curSecondConfirm = 4 ;	
+			ControllOnclickEvent.curSecondConfirm = ControllOnclickEvent.shopBuyWindow ;	
 			ControllOnclickEvent.eixtWindow() ;
 			
 			if( (ControllOnclickEvent.channelId == 0) || (ControllOnclickEvent.channelId == 4) ){// 移动或者联通
@@ -125,7 +125,7 @@ public class shopBuyOnclick : MonoBehaviour
 		{
 			// Outside the role shop, the same flow uses FightingResultControll's state and window
 			// instead.
-			FightingResultControll.curSecondConfirm = 4 ;	
+			FightingResultControll.curSecondConfirm = FightingResultControll.shopBuyWindow ;	
 			FightingResultControll.eixtWindow() ;
 			
 			if( (ControllOnclickEvent.channelId == 0) || (ControllOnclickEvent.channelId == 4) ){// 移动或者联通
@@ -215,11 +215,11 @@ public class shopBuyOnclick : MonoBehaviour
 		// isRoleUIShop is read again when the delayed call runs, not as it was at tap time.
 		if(ControllOnclickEvent.isRoleUIShop == true )
 		{
-			ControllOnclickEvent.showScaleWindow(SecondaryConfirmationWindow , 6);
+			ControllOnclickEvent.showScaleWindow(SecondaryConfirmationWindow , ControllOnclickEvent.SecondaryConfirWindowIndex);
 			
 		}else
 		{
-			FightingResultControll.showScaleWindow(SecondaryConfirmationWindow , 3);
+			FightingResultControll.showScaleWindow(SecondaryConfirmationWindow , FightingResultControll.SecondaryConfirWindowIndex);
 			
 		}
 	}
