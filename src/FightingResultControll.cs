@@ -62,11 +62,6 @@ public class FightingResultControll : MonoBehaviour
     private static float windowSpeed = 10f;
     public static float scaleNum = 0f;
     public static float fadeNum = 0f;
-    public FightingResultControll()
-    {
-        
-    }
-    
     void Start ()
     {
         scaleBig = false;
@@ -139,12 +134,12 @@ public class FightingResultControll : MonoBehaviour
     {
         this.playButtonAudio();
         FightingResultControll.shopPageIndex = 1;
-        ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-        ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-        ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-        ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.5f, 0.3f, 0.2f);
-        ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.45f, 0.56f, 0.6f);
-        ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.45f, 0.56f, 0.6f);
+        this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+        this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+        this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+        this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.5f, 0.3f, 0.2f);
+        this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.45f, 0.56f, 0.6f);
+        this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.45f, 0.56f, 0.6f);
         this.initShowInfoMM();
     }
     
@@ -152,12 +147,12 @@ public class FightingResultControll : MonoBehaviour
     {
         this.playButtonAudio();
         FightingResultControll.shopPageIndex = 2;
-        ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-        ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-        ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-        ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.45f, 0.56f, 0.6f);
-        ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.5f, 0.3f, 0.2f);
-        ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.45f, 0.56f, 0.6f);
+        this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+        this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+        this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+        this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.45f, 0.56f, 0.6f);
+        this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.5f, 0.3f, 0.2f);
+        this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.45f, 0.56f, 0.6f);
         this.initShowInfoMM();
     }
     
@@ -168,36 +163,36 @@ public class FightingResultControll : MonoBehaviour
         if (ControllOnclickEvent.channelId == 0 || ControllOnclickEvent.channelId == 4 || ControllOnclickEvent.channelId == 5 || ControllOnclickEvent.channelId == 7 || ControllOnclickEvent.channelId == 6)
         {
             UnityEngine.Debug.Log("fighting event cardshop..................");
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.5f, 0.3f, 0.2f);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.45f, 0.56f, 0.6f);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>()).color = new Color(0.45f, 0.56f, 0.6f);
+            this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.5f, 0.3f, 0.2f);
+            this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.45f, 0.56f, 0.6f);
+            this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>().color = new Color(0.45f, 0.56f, 0.6f);
             this.initShowInfoMM();
         }
         else if (ControllOnclickEvent.channelId == 1 || ControllOnclickEvent.channelId == 3)
         {
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine1").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine").GetComponent<tk2dSprite>().gameObject.SetActive(false);
             this.initShopInfoCM();
         }
         else if (ControllOnclickEvent.channelId == 8 || ControllOnclickEvent.channelId == 9)
         {
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine1").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-            ((tk2dSprite)this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardBg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/zuanshiOptionCardText").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/libaoOptionCardText").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            this.shopWindow.transform.Find("ShopWindowInfo/lowerOptionCardLine").GetComponent<tk2dSprite>().gameObject.SetActive(false);
             this.initShopInfoATET();
         }
     }
@@ -230,17 +225,17 @@ public class FightingResultControll : MonoBehaviour
             this.shopListItem.transform.gameObject.SetActive(false);
             float initPosY = 0f;
             float disPosY = 1.15f;
-            ((tk2dUIScrollableArea)this.shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>()).VisibleAreaLength = 3.45f;
-            ((tk2dUIScrollableArea)this.shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>()).ContentLength = (float)shopNum * disPosY;
+            this.shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().VisibleAreaLength = 3.45f;
+            this.shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength = shopNum * disPosY;
             this.layoutArrShop = new tk2dUILayout[shopNum];
             for (int i = 0; i < shopNum; i++)
             {
                 this.layoutArrShop[i] = UnityEngine.Object.Instantiate(this.shopListItem) as tk2dUILayout;
-                ((tk2dUILayout)this.layoutArrShop[i]).transform.parent = this.shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer.transform;
-                ((tk2dUILayout)this.layoutArrShop[i]).transform.localPosition = new Vector3(0f, initPosY, 0f);
-                ((tk2dUILayout)this.layoutArrShop[i]).transform.gameObject.SetActive(true);
+                this.layoutArrShop[i].transform.parent = this.shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer.transform;
+                this.layoutArrShop[i].transform.localPosition = new Vector3(0f, initPosY, 0f);
+                this.layoutArrShop[i].transform.gameObject.SetActive(true);
                 initPosY -= disPosY;
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[i]).transform.Find("Btn_buy").GetComponent<tk2dSprite>()).name = string.Empty + i;
+                this.layoutArrShop[i].transform.Find("Btn_buy").GetComponent<tk2dSprite>().name = string.Empty + i;
             }
         }
         this.isHaveAddListItemShop = true;
@@ -256,87 +251,87 @@ public class FightingResultControll : MonoBehaviour
                 {
                     if (j == 2)
                     {
-                        ((tk2dUILayout)this.layoutArrShop[j]).transform.gameObject.SetActive(false);
+                        this.layoutArrShop[j].transform.gameObject.SetActive(false);
                         continue;
                     }
-                    ((tk2dUILayout)this.layoutArrShop[j]).transform.gameObject.SetActive(true);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopName").GetComponent<tk2dTextMesh>()).text = string.Empty + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + j + 1];
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopCoin[3 * FightingResultControll.shopPageIndex + j + 1];
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                    ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopGem[3 * FightingResultControll.shopPageIndex + j + 1];
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find(j + "/Text").GetComponent<tk2dTextMesh>()).text = "￥" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + j + 1];
-                    ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-                    ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, 3 * (FightingResultControll.shopPageIndex + 1) + j + 1);
+                    this.layoutArrShop[j].transform.gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("shopName").GetComponent<tk2dTextMesh>().text = string.Empty + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + j + 1];
+                    this.layoutArrShop[j].transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopCoin[3 * FightingResultControll.shopPageIndex + j + 1];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopGem[3 * FightingResultControll.shopPageIndex + j + 1];
+                    this.layoutArrShop[j].transform.Find(j + "/Text").GetComponent<tk2dTextMesh>().text = "￥" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + j + 1];
+                    this.layoutArrShop[j].transform.Find("privilegeImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.Find("shopImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, 3 * (FightingResultControll.shopPageIndex + 1) + j + 1);
                     continue;
                 }
                 if (FightingResultControll.shopPageIndex == 1)
                 {
-                    ((tk2dUILayout)this.layoutArrShop[j]).transform.gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.gameObject.SetActive(false);
                     continue;
                 }
                 if (FightingResultControll.shopPageIndex == 2)
                 {
-                    ((tk2dUILayout)this.layoutArrShop[j]).transform.gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.gameObject.SetActive(true);
                 }
             }
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopName").GetComponent<tk2dTextMesh>()).text = string.Empty + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + j];
+            this.layoutArrShop[j].transform.Find("shopName").GetComponent<tk2dTextMesh>().text = string.Empty + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + j];
             if (FightingResultControll.shopPageIndex == 2)
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(true);
                 if (ControllOnclickEvent.channelId == 6)
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopCoinEsurfing[3 * FightingResultControll.shopPageIndex + j];
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopGemEsurfing[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopCoinEsurfing[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopGemEsurfing[3 * FightingResultControll.shopPageIndex + j];
                 }
                 else
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopCoin[3 * FightingResultControll.shopPageIndex + j];
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopGem[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopCoin[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopGem[3 * FightingResultControll.shopPageIndex + j];
                 }
             }
             else
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(false);
             }
             if (FightingResultControll.shopPageIndex == 0)
             {
                 if (ControllOnclickEvent.channelId == 6)
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopGemEsurfing[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopGemEsurfing[3 * FightingResultControll.shopPageIndex + j];
                 }
                 else
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopGem[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopGem[3 * FightingResultControll.shopPageIndex + j];
                 }
             }
             else
             {
                 if (ControllOnclickEvent.channelId == 6)
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopCoinEsurfing[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopCoinEsurfing[3 * FightingResultControll.shopPageIndex + j];
                 }
                 else
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "x" + FightingResultControll.shopCoin[3 * FightingResultControll.shopPageIndex + j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "x" + FightingResultControll.shopCoin[3 * FightingResultControll.shopPageIndex + j];
                 }
             }
             if (FightingResultControll.privilegeId[3 * FightingResultControll.shopPageIndex + j] == -1)
             {
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("privilegeImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
             }
             else
             {
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, FightingResultControll.privilegeId[3 * FightingResultControll.shopPageIndex + j]);
+                this.layoutArrShop[j].transform.Find("privilegeImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("privilegeImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, FightingResultControll.privilegeId[3 * FightingResultControll.shopPageIndex + j]);
             }
-            ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, 3 * (FightingResultControll.shopPageIndex + 1) + j);
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find(j + "/Text").GetComponent<tk2dTextMesh>()).text = "￥" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + j];
+            this.layoutArrShop[j].transform.Find("shopImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, 3 * (FightingResultControll.shopPageIndex + 1) + j);
+            this.layoutArrShop[j].transform.Find(j + "/Text").GetComponent<tk2dTextMesh>().text = "￥" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + j];
         }
     }
     
@@ -344,48 +339,48 @@ public class FightingResultControll : MonoBehaviour
     {
         if (ControllOnclickEvent.channelId == 9)
         {
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("shopName").GetComponent<tk2dTextMesh>()).text = "大型礼包";
-            ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("shopImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, 10);
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-            ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>()).text = "+40000";
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>()).text = "+100";
-            ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("0/Text").GetComponent<tk2dTextMesh>()).text = "￥30";
-            ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[0]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+            this.layoutArrShop[0].transform.Find("shopName").GetComponent<tk2dTextMesh>().text = "大型礼包";
+            this.layoutArrShop[0].transform.Find("shopImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, 10);
+            this.layoutArrShop[0].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.layoutArrShop[0].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+            this.layoutArrShop[0].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            this.layoutArrShop[0].transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>().text = "+40000";
+            this.layoutArrShop[0].transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>().text = "+100";
+            this.layoutArrShop[0].transform.Find("0/Text").GetComponent<tk2dTextMesh>().text = "￥30";
+            this.layoutArrShop[0].transform.Find("privilegeImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
         }
         else
         {
             for (int j = 0; j < 6; j++)
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopName").GetComponent<tk2dTextMesh>()).text = ControllOnclickEvent.shopNameATET[j];
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, ControllOnclickEvent.shopImgIdATET[j]);
+                this.layoutArrShop[j].transform.Find("shopName").GetComponent<tk2dTextMesh>().text = ControllOnclickEvent.shopNameATET[j];
+                this.layoutArrShop[j].transform.Find("shopImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, ControllOnclickEvent.shopImgIdATET[j]);
                 if (j > 3)
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-                    ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopCoinATET[j];
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopGemATET[j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopCoinATET[j];
+                    this.layoutArrShop[j].transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopGemATET[j];
                 }
                 else if (j == 3)
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                    ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).text = "绿豆:";
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopCoinATET[j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().text = "绿豆:";
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopCoinATET[j];
                 }
                 else
                 {
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                    ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).text = "黄豆:";
-                    ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopGemATET[j];
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                    this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+                    this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().text = "黄豆:";
+                    this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopGemATET[j];
                 }
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find(j + "/Text").GetComponent<tk2dTextMesh>()).text = "￥" + ControllOnclickEvent.shopPriceATET[j];
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find(j + "/Text").GetComponent<tk2dTextMesh>().text = "￥" + ControllOnclickEvent.shopPriceATET[j];
+                this.layoutArrShop[j].transform.Find("privilegeImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
             }
         }
     }
@@ -396,39 +391,39 @@ public class FightingResultControll : MonoBehaviour
         {
             if (ControllOnclickEvent.channelId == 3)
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopName").GetComponent<tk2dTextMesh>()).text = ControllOnclickEvent.shopMoFaName[j];
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, "shopDM" + (j + 1));
+                this.layoutArrShop[j].transform.Find("shopName").GetComponent<tk2dTextMesh>().text = ControllOnclickEvent.shopMoFaName[j];
+                this.layoutArrShop[j].transform.Find("shopImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, "shopDM" + (j + 1));
             }
             else
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopName").GetComponent<tk2dTextMesh>()).text = ControllOnclickEvent.shopCaimanName[j];
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("shopImg").GetComponent<tk2dSprite>()).SetSprite(this.shopImgData, "shopCM" + (j + 1));
+                this.layoutArrShop[j].transform.Find("shopName").GetComponent<tk2dTextMesh>().text = ControllOnclickEvent.shopCaimanName[j];
+                this.layoutArrShop[j].transform.Find("shopImg").GetComponent<tk2dSprite>().SetSprite(this.shopImgData, "shopCM" + (j + 1));
             }
             if (j > 2)
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(false);
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(true);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopCoinCM[j];
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopGemCM[j];
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("libao/moneyValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopCoinCM[j];
+                this.layoutArrShop[j].transform.Find("libao/zuanshiValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopGemCM[j];
             }
             else if (j == 1)
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).text = "赠送黄豆:";
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopGemCM[j];
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().text = "赠送黄豆:";
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopGemCM[j];
             }
             else
             {
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).gameObject.SetActive(true);
-                ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("libao").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numTitle").GetComponent<tk2dTextMesh>()).text = "赠送绿豆:";
-                ((tk2dTextMesh)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("numValue").GetComponent<tk2dTextMesh>()).text = "+" + ControllOnclickEvent.shopCoinCM[j];
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+                this.layoutArrShop[j].transform.Find("libao").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+                this.layoutArrShop[j].transform.Find("numTitle").GetComponent<tk2dTextMesh>().text = "赠送绿豆:";
+                this.layoutArrShop[j].transform.Find("numValue").GetComponent<tk2dTextMesh>().text = "+" + ControllOnclickEvent.shopCoinCM[j];
             }
-            ((tk2dSprite)((tk2dUILayout)this.layoutArrShop[j]).transform.Find("privilegeImg").GetComponent<tk2dSprite>()).gameObject.SetActive(false);
+            this.layoutArrShop[j].transform.Find("privilegeImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
         }
     }
     
@@ -447,7 +442,7 @@ public class FightingResultControll : MonoBehaviour
             this.shelterSprite.gameObject.SetActive(true);
         }
         FightingResultControll.showScaleWindow(this.ToastWindow, FightingResultControll.ToastWindowIndex);
-        ((tk2dTextMesh)this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>()).text = "正在获取挑战模式的相关资料,\n请保持网络的通畅...";
+        this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = "正在获取挑战模式的相关资料,\n请保持网络的通畅...";
         this.netIsConnect = true;
         this.netUIIsClosed = false;
         base.Invoke("exitNetWaiting", 15f);
@@ -479,18 +474,18 @@ public class FightingResultControll : MonoBehaviour
     
     private void initChallengeInfo()
     {
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("heroName").GetComponent<tk2dTextMesh>()).text = "本期队长：" + GameController.m_HeroInfo.Rows[int.Parse(this.challengeHeaderId) * 4]["Name"].ToString();
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("infoBg1/scoreNum").GetComponent<tk2dTextMesh>()).text = this.challengeMaxScore;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("infoBg1/roleName").GetComponent<tk2dTextMesh>()).text = "玩家:" + this.challengeMaxScoreName;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("day").GetComponent<tk2dTextMesh>()).text = this.surplusDay;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("hour").GetComponent<tk2dTextMesh>()).text = this.surplusHour;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("minute").GetComponent<tk2dTextMesh>()).text = this.surplusMinutes;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("second").GetComponent<tk2dTextMesh>()).text = this.surplusSecond;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("infobg2/curRank").GetComponent<tk2dTextMesh>()).text = this.curRankId;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("infobg2/historyRank").GetComponent<tk2dTextMesh>()).text = this.historyMaxRankId;
-        ((tk2dTextMesh)this.challengeWindow.transform.Find("infobg2/name").GetComponent<tk2dTextMesh>()).text = "玩家姓名";
-        ((tk2dSprite)this.challengeWindow.transform.Find("infobg2/Sprite0/roleIcon").GetComponent<tk2dSprite>()).SetSprite(this.roleIconspriteData, "role_" + GameController.m_HeroID + "_" + GameController.m_HeroLevel["HeroLevel" + GameController.m_HeroID].ToString());
-        ((tk2dSprite)this.challengeWindow.transform.Find("hero").GetComponent<tk2dSprite>()).SetSprite(this.roleSpriteDate, int.Parse(this.challengeHeaderId));
+        this.challengeWindow.transform.Find("heroName").GetComponent<tk2dTextMesh>().text = "本期队长：" + GameController.m_HeroInfo.Rows[int.Parse(this.challengeHeaderId) * 4]["Name"].ToString();
+        this.challengeWindow.transform.Find("infoBg1/scoreNum").GetComponent<tk2dTextMesh>().text = this.challengeMaxScore;
+        this.challengeWindow.transform.Find("infoBg1/roleName").GetComponent<tk2dTextMesh>().text = "玩家:" + this.challengeMaxScoreName;
+        this.challengeWindow.transform.Find("day").GetComponent<tk2dTextMesh>().text = this.surplusDay;
+        this.challengeWindow.transform.Find("hour").GetComponent<tk2dTextMesh>().text = this.surplusHour;
+        this.challengeWindow.transform.Find("minute").GetComponent<tk2dTextMesh>().text = this.surplusMinutes;
+        this.challengeWindow.transform.Find("second").GetComponent<tk2dTextMesh>().text = this.surplusSecond;
+        this.challengeWindow.transform.Find("infobg2/curRank").GetComponent<tk2dTextMesh>().text = this.curRankId;
+        this.challengeWindow.transform.Find("infobg2/historyRank").GetComponent<tk2dTextMesh>().text = this.historyMaxRankId;
+        this.challengeWindow.transform.Find("infobg2/name").GetComponent<tk2dTextMesh>().text = "玩家姓名";
+        this.challengeWindow.transform.Find("infobg2/Sprite0/roleIcon").GetComponent<tk2dSprite>().SetSprite(this.roleIconspriteData, "role_" + GameController.m_HeroID + "_" + GameController.m_HeroLevel["HeroLevel" + GameController.m_HeroID].ToString());
+        this.challengeWindow.transform.Find("hero").GetComponent<tk2dSprite>().SetSprite(this.roleSpriteDate, int.Parse(this.challengeHeaderId));
     }
     
     private void intoChallengeGame()
@@ -517,27 +512,27 @@ public class FightingResultControll : MonoBehaviour
         switch (FightingResultControll.curSecondConfirm)
         {
             case failedToConnection:
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "获取资料失败,请确认网络通畅后再试.";
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>()).text = string.Empty;
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "重  试";
+                this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "获取资料失败,请确认网络通畅后再试.";
+                this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
+                this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "重  试";
                 break;
             case challengeGameNoMoney:
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>()).text = string.Empty;
+                this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
                 if (ControllOnclickEvent.channelId == 2)
                 {
-                    ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "您的黄豆不足了,请明天再来挑战吧.";
-                    ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "关  闭";
+                    this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "您的黄豆不足了,请明天再来挑战吧.";
+                    this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "关  闭";
                 }
                 else
                 {
-                    ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "黄豆不够啦,购买后再来挑战吧!";
-                    ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "购  买";
+                    this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "黄豆不够啦,购买后再来挑战吧!";
+                    this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "购  买";
                 }
                 break;
             case isPayMoneyChanllengeGame:
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "今日您已经免费挑战过了,再次挑战需要花费一个黄豆的入场费,继续挑战吗?";
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>()).text = string.Empty;
-                ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>()).text = "挑  战";
+                this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "今日您已经免费挑战过了,再次挑战需要花费一个黄豆的入场费,继续挑战吗?";
+                this.SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
+                this.SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "挑  战";
                 break;
         }
     }
@@ -600,8 +595,7 @@ public class FightingResultControll : MonoBehaviour
         FightingResultControll.downWindow = false;
         FightingResultControll.scaleBig = false;
         FightingResultControll.scaleSmall = false;
-        int num = index;
-        switch (num)
+        switch (index)
         {
             case ToastWindowIndex:
                 FightingResultControll.curWindow.transform.position = new Vector3(FightingResultControll.curWindow.transform.position.x, -58f, FightingResultControll.curWindow.transform.position.z);
@@ -651,8 +645,7 @@ public class FightingResultControll : MonoBehaviour
         FightingResultControll.upWindow = false;
         FightingResultControll.downWindow = false;
         FightingResultControll.scaleBig = false;
-        int num = FightingResultControll.curWindowIndex;
-        if (num == 4)
+        if (FightingResultControll.curWindowIndex == 4)
         {
             FightingResultControll.curWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().wordWrapWidth = 422;
             FightingResultControll.curWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().transform.localScale = new Vector3(1.5f, 1.5f, 1f);
@@ -819,11 +812,11 @@ public class FightingResultControll : MonoBehaviour
                 {
                     if (FightingResultControll.shopPageIndex == 0)
                     {
-                        ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "购买" + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex + 1] + "需要花费" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex + 1] + "人民币,由中国电信代收,不含通信费,客服电话:4000000000.";
+                        this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "购买" + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex + 1] + "需要花费" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex + 1] + "人民币,由中国电信代收,不含通信费,客服电话:4000000000.";
                     }
                     else
                     {
-                        ((tk2dTextMesh)this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>()).text = "购买" + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex] + "需要花费" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex] + "人民币,由中国电信代收,不含通信费,客服电话:4000000000.";
+                        this.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "购买" + FightingResultControll.shopName[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex] + "需要花费" + FightingResultControll.shopPrice[3 * FightingResultControll.shopPageIndex + shopBuyOnclick.onclickIndex] + "人民币,由中国电信代收,不含通信费,客服电话:4000000000.";
                     }
                     ControllOnclickEvent.needShowConfir = false;
                 }
@@ -933,7 +926,7 @@ public class FightingResultControll : MonoBehaviour
         {
             this.shelterSprite.gameObject.SetActive(true);
         }
-        ((tk2dTextMesh)this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>()).text = str;
+        this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = str;
         this.curShowBeforeWindow = window;
         base.Invoke("showToastWindow", time);
         base.Invoke("closeToastWindow", 3f);
