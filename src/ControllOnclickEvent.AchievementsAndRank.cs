@@ -63,20 +63,20 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	/// </summary>
 	private void chengjiuInitListItemInfo(Transform contentRoot, int index)
 	{	
-		int state = 4 + index * 5;
+		int row = 4 + index * 5;
 		// Shows the first level in the group whose State is "1", so a reward waiting to be claimed
 		// wins over progress. Setting i or j to 5 ends the search early. A group whose levels are all
 		// claimed shows its last level.
 		for(int i = 0; i < 5; i++){
 			if(GameController.m_Achieve.Rows[i+index*5]["State"].ToString() == "1"){
-				state = i+index*5;
+				row = i+index*5;
 				contentRoot.Find("chengjiuLvValue").GetComponent<tk2dTextMesh>().text = "";
 				contentRoot.Find("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, "chengjiuLv"+(i+1));
 				i = 5;
 			}else if(i == 4){
 				for(int j = 0; j < 5; j++){
 					if(GameController.m_Achieve.Rows[j+index*5]["State"].ToString() == "0"){
-						state = j+index*5;
+						row = j+index*5;
 						contentRoot.Find("chengjiuLvValue").GetComponent<tk2dTextMesh>().text = "";
 						contentRoot.Find("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, "chengjiuLv"+(j+1));
 						j = 5;
@@ -86,7 +86,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		}
 		
 		// State "0" means in progress, "1" means claimable, and any other value means done.
-		if(GameController.m_Achieve.Rows[state]["State"].ToString() == "0"){
+		if(GameController.m_Achieve.Rows[row]["State"].ToString() == "0"){
 			contentRoot.Find(index+"").GetComponent<tk2dButton>().gameObject.SetActive(false);
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(true);
 			
@@ -94,7 +94,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			// AchieveKill key, numbered by the chosen row plus one. From 12 upward no branch
 			// matches, and the bar keeps its earlier value.
 			if(index < 5 && index >= 0){//士兵击杀，boss击杀
-				float value =float.Parse(GameController.m_AchieveKill["AchieveKill"+(state+1)].ToString())/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value =float.Parse(GameController.m_AchieveKill["AchieveKill"+(row+1)].ToString())/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				// A small non-zero ratio is raised to 0.15 so the bar stays visible. For example,
 				// 3 kills against a target of 100 gives 0.03, which is shown as 0.15. Zero stays
 				// empty.
@@ -103,7 +103,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 6 && index >= 5){//击杀总数
-				float value = GameController.m_AchieveKillSum/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value = GameController.m_AchieveKillSum/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value < 0.15f && value>0.0f){
 					value = 0.15f;
 				}
@@ -117,37 +117,37 @@ public partial class ControllOnclickEvent : MonoBehaviour
 						value++;
 					}				
 				}
-				float value1 = value/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value1 = value/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value1 < 0.15f && value1>0.0f){
 					value1 = 0.15f;
 				}
 				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value1;
 			}else if(index < 8 && index >= 7){//累计金币数
-				float value = GameController.m_CoinSum/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value = GameController.m_CoinSum/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value < 0.15f && value>0.0f){
 					value = 0.15f;
 				}
 				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 9 && index >= 8){//复活次数
-				float value = GameController.m_AchieveReLive/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value = GameController.m_AchieveReLive/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value < 0.15f && value>0.0f){
 					value = 0.15f;
 				}
 				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 10 && index >= 9){//使用道具
-				float value =  GameController.m_ToolSum/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value =  GameController.m_ToolSum/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value < 0.15f && value>0.0f){
 					value = 0.15f;
 				}
 				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 11 && index >= 10){//游戏得分
-				float value =  GameController.m_ScoreSum/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value =  GameController.m_ScoreSum/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value < 0.15f && value>0.0f){
 					value = 0.15f;
 				}
 				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 12 && index >= 11){//游戏时间
-				float value =  GameController.m_GameTime/float.Parse(GameController.m_Achieve.Rows[state]["Target"].ToString());
+				float value =  GameController.m_GameTime/float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				if(value < 0.15f && value>0.0f){
 					value = 0.15f;
 				}
@@ -156,7 +156,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			
 			
 			contentRoot.Find("wanchengImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-		}else if(GameController.m_Achieve.Rows[state]["State"].ToString() == "1"){
+		}else if(GameController.m_Achieve.Rows[row]["State"].ToString() == "1"){
 			contentRoot.Find(index+"").GetComponent<tk2dButton>().gameObject.SetActive(true);
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(false);
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = 0.0f;
@@ -166,22 +166,22 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(false);
 			contentRoot.Find("wanchengImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 		}
-		contentRoot.Find("chengjiuDes").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[state]["Info"].ToString();
+		contentRoot.Find("chengjiuDes").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[row]["Info"].ToString();
 		// The sprite id is the item index, so the icon order in chengjiuIconLvImgData must follow
 		// the order of the achievement groups.
 		contentRoot.Find("chengjiuImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, index);
-		contentRoot.Find("chengjiuName").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[state]["Name"].ToString();
+		contentRoot.Find("chengjiuName").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[row]["Name"].ToString();
 		
 		// A Coin value of "0" means the reward is paid in gems, which uses sprite 1 and the gem
 		// animation.
-		if(GameController.m_Achieve.Rows[state]["Coin"].ToString() == "0"){
+		if(GameController.m_Achieve.Rows[row]["Coin"].ToString() == "0"){
 			contentRoot.Find("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate, 1);
 			contentRoot.Find("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("zuanshiAnim");
-			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[state]["Gem"].ToString();//显示奖励的钻石
+			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[row]["Gem"].ToString();//显示奖励的钻石
 		}else{
 			contentRoot.Find("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate, 0);
 			contentRoot.Find("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("moneyAnim10");
-			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[state]["Coin"].ToString();//显示奖励的金币
+			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[row]["Coin"].ToString();//显示奖励的金币
 		}
 	}
 	

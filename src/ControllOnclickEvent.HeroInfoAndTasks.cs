@@ -406,7 +406,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
                 value = GameController.m_SbKillJzsSum;
             }
 
-            rankTaskChengjiuWindow.transform.Find("TaskWindowInfo/ProgressBar" + i).GetComponent<tk2dUIProgressBar>().Value = (float)value / (float)target;
+            rankTaskChengjiuWindow.transform.Find("TaskWindowInfo/ProgressBar" + i).GetComponent<tk2dUIProgressBar>().Value = (float)value / target;
             if (value > target)
             {
                 rankTaskChengjiuWindow.transform.Find("TaskWindowInfo/taskProgressVaule" + i).GetComponent<tk2dTextMesh>().text = target + "/" + target;

@@ -241,26 +241,26 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		playButtonAudio ();
 
 		taskLoadingWindow.gameObject.SetActive (true);
-		// Each mission owns three sub-task rows with 1-based IDs; for example, mission 2 gives a =
-		// 4, so rows 4, 5 and 6 are read.
-		var a = (int.Parse(GameController.m_CurrentMission) - 1) * 3 + 1;
+		// Each mission owns three sub-task rows with 1-based IDs; for example, mission 2 gives
+		// firstTaskId = 4, so rows 4, 5 and 6 are read.
+		var firstTaskId = (int.Parse(GameController.m_CurrentMission) - 1) * 3 + 1;
 
 		// Select returns an empty array when the ID is missing, and then indexing [0] throws.
-		var taskResult0 = GameController.m_MissionSub.Select ("ID=" + a);
+		var taskResult0 = GameController.m_MissionSub.Select ("ID=" + firstTaskId);
 		task1ListItem = taskLoadingWindow.transform.FindChild ("task1").GetComponent<tk2dSprite> ();
 		task1ListItem.transform.FindChild ("info").GetComponent<tk2dTextMesh> ().text = "新任务:" + taskResult0 [0] ["Info"];
-		// taskIconName is 0-based, so row ID a uses index a - 1.
-		task1ListItem.transform.FindChild ("icon").GetComponent<tk2dSprite> ().SetSprite (taskIconData, taskIconName [a - 1]);
+		// taskIconName is 0-based, so row ID firstTaskId uses index firstTaskId - 1.
+		task1ListItem.transform.FindChild ("icon").GetComponent<tk2dSprite> ().SetSprite (taskIconData, taskIconName [firstTaskId - 1]);
 
 		task2ListItem = taskLoadingWindow.transform.FindChild ("task2").GetComponent<tk2dSprite> ();
-		var taskResult1 = GameController.m_MissionSub.Select ("ID=" + (a + 1));
+		var taskResult1 = GameController.m_MissionSub.Select ("ID=" + (firstTaskId + 1));
 		task2ListItem.transform.FindChild ("info").GetComponent<tk2dTextMesh> ().text = "新任务:" + taskResult1 [0] ["Info"];
-		task2ListItem.transform.FindChild ("icon").GetComponent<tk2dSprite> ().SetSprite (taskIconData, taskIconName [a]);
+		task2ListItem.transform.FindChild ("icon").GetComponent<tk2dSprite> ().SetSprite (taskIconData, taskIconName [firstTaskId]);
 
 		task3ListItem = taskLoadingWindow.transform.FindChild ("task3").GetComponent<tk2dSprite> ();
-		var taskResult2 = GameController.m_MissionSub.Select ("ID=" + (a + 2));
+		var taskResult2 = GameController.m_MissionSub.Select ("ID=" + (firstTaskId + 2));
 		task3ListItem.transform.FindChild ("info").GetComponent<tk2dTextMesh> ().text = "新任务:" + taskResult2 [0] ["Info"];
-		task3ListItem.transform.FindChild ("icon").GetComponent<tk2dSprite> ().SetSprite (taskIconData, taskIconName [a + 1]);
+		task3ListItem.transform.FindChild ("icon").GetComponent<tk2dSprite> ().SetSprite (taskIconData, taskIconName [firstTaskId + 1]);
 
 		taskLoadingWindow.transform.FindChild ("lvimg/lvNum").GetComponent<tk2dSprite> ().SetSprite (taskLvImg, int.Parse (GameController.m_CurrentMission));
 		// Progress is saved before the animation chain, which ends in a scene load.
@@ -349,8 +349,8 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 
 	private void showLoadingInfo(){
-		// The alpha rises by diaphaneityStep every 0.02 s. With a step of 0.05, the fade takes
-		// about 20 ticks, or 0.4 s, before the game starts.
+		// The alpha rises by diaphaneityStep every 0.02 s. With a step of 0.02, the fade takes
+		// about 50 ticks, or 1 s, before the game starts.
 		loadingInfoDiaphaneity += diaphaneityStep;
 		if (loadingInfoDiaphaneity >= 1.0f)
 		{
@@ -371,8 +371,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		curWindow = null;
 
 		// Range with int arguments excludes the maximum, so the map id is 1 to 5.
-		int temp = UnityEngine.Random.Range (1, 6);
-		GameController.m_MapID = temp + "";
+		GameController.m_MapID = UnityEngine.Random.Range (1, 6) + "";
 		GameController.SaveUserInfo();
 		Application.LoadLevel ("Demo");
 	}

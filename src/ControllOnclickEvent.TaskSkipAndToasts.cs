@@ -4,8 +4,8 @@ using System.Data;
 public partial class ControllOnclickEvent : MonoBehaviour {
 	private void taskTiaoguoBtnOnclick(){
 		playButtonAudio();
-		// Task rows are numbered three per mission: mission 1 and mission 2 both use base 0, then
-		// mission n uses (n-1)*3. Example: mission 4 with taskTiaoguoBtnIndex 2 gives ID 11.
+		// Task rows are numbered three per mission: mission n uses base (n-1)*3. Example:
+		// mission 4 with taskTiaoguoBtnIndex 2 gives ID 11.
 		string tempID = ((GameController.m_CurrentMission.Equals("1") ? 0 : int.Parse(GameController.m_CurrentMission) - 1) * 3 + taskTiaoguoBtnIndex).ToString();
 		DataRow[] tempDR = GameController.m_MissionSub.Select("ID=" + tempID);
 		// Assumes the Select returned at least one row; an ID with no row in m_MissionSub throws
@@ -13,7 +13,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		if (GameController.m_CoinNum >= int.Parse(tempDR[0]["CoinPass"].ToString())){
 			// The remaining balance is worked out now but only written back after ProcessMisson,
 			// so mission processing still sees the balance from before the skip.
-			int dian = GameController.m_CoinNum - int.Parse(tempDR[0]["CoinPass"].ToString());
+			int coinLeft = GameController.m_CoinNum - int.Parse(tempDR[0]["CoinPass"].ToString());
 			// Counted before the task's own counter is set, so the skip-count task (ID 5) can be
 			// set to its target below without this skip adding to it afterwards.
 			GameController.AddSkipNum();
@@ -90,7 +90,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			// Must run after the counter is set so the task just skipped is judged complete
 			// against its target.
 			GameController.ProcessMisson();
-			GameController.m_CoinNum = dian;
+			GameController.m_CoinNum = coinLeft;
 			// Refreshes the task list with the new progress before the window closes and reopens.
 			initTaskInfo();
 			
@@ -287,8 +287,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		}else if (curSecondConfirm == toolsShengjiWindow){
 			// As with heroes, the cost and next-level description are read from the following row
 			// of m_ToolInfo.
-			string s = GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Name"].ToString() + "升级需要" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex + 1]["Coin_Up"].ToString() + "个绿豆,是否升级?" + "\n" + "下一等级:" + "\n" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex + 1]["Info"].ToString();
-			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = s;
+			SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Name"].ToString() + "升级需要" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex + 1]["Coin_Up"].ToString() + "个绿豆,是否升级?" + "\n" + "下一等级:" + "\n" + GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex + 1]["Info"].ToString();
 			SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "道具升级";
 			SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
 		}else if (curSecondConfirm == roleUnlockWindow){

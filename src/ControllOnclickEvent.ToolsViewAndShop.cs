@@ -42,7 +42,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				// An unlock flag of "0" shows the lock mark. Only item 0 gets the leader arrow and
 				// icon.
 				initLowerStarInfo(int.Parse(GameController.m_HeroInfo.Rows[_curIndex]["Level"].ToString()),
-					GameController.m_HeroUnLock["HeroUnLock"+MainMenu.roleOrder[i]].ToString() == "0" ? true : false,i==0?true:false,i);//重置星星栏星级图片、英雄角色lock显示状态
+					GameController.m_HeroUnLock["HeroUnLock"+MainMenu.roleOrder[i]].ToString() == "0",i==0,i);//重置星星栏星级图片、英雄角色lock显示状态
 				
 				 // Only the first item keeps its animation running. Every other item is stopped,
 				 // hidden and shows the plain focus frame.
@@ -122,15 +122,15 @@ public partial class ControllOnclickEvent : MonoBehaviour
 					{
 						ToolsOnclickEvent.curToolsIndex = _curIndex;
 						toolsNameTextMesh.text = GameController.m_ToolInfo.Rows[_curIndex]["Name"].ToString();//道具名字
-						string _toolsInfo =GameController.m_ToolInfo.Rows[_curIndex]["Info"].ToString();
+						string toolsInfo =GameController.m_ToolInfo.Rows[_curIndex]["Info"].ToString();
 						// Descriptions longer than 12 characters are split after the 11th
 						// character. A 15-character text becomes 11 characters, a line break, then
 						// 4 characters. A 12-character text stays on one line.
-						if (_toolsInfo.Length > 12)
+						if (toolsInfo.Length > 12)
 						{
-							_toolsInfo = _toolsInfo.Substring(0, 11) + "\n"+ _toolsInfo.Substring(11, _toolsInfo.Length - 11);
+							toolsInfo = toolsInfo.Substring(0, 11) + "\n"+ toolsInfo.Substring(11, toolsInfo.Length - 11);
 						}
-						toolsInfoTextMesh.text = _toolsInfo;//道具描述
+						toolsInfoTextMesh.text = toolsInfo;//道具描述
 						// This must run before the level check below. upStartInfo hides the
 						// upgrade-disabled button for every level from 0 to 3, and the level 3
 						// branch then shows it again.
@@ -145,7 +145,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 						}
 					}
 					initLowerStarInfo(int.Parse(GameController.m_ToolInfo.Rows[_curIndex]["Level"].ToString()),
-						GameController.m_ToolUnLock["ToolUnLock"+(MainMenu.toolsOrder[i]+1)].ToString() == "0" ? true : false,i==0?true:false,i);//重置星星栏星级图片、英雄角色lock显示状态
+						GameController.m_ToolUnLock["ToolUnLock"+(MainMenu.toolsOrder[i]+1)].ToString() == "0",i==0,i);//重置星星栏星级图片、英雄角色lock显示状态
 					
 					layoutArr[i].transform.Find("a" + i).GetComponent<tk2dSprite>().gameObject.SetActive(true);//a 前缀布局参数图片框设置可见
 					layoutArr[i].transform.Find("a" + i).GetComponent<tk2dSprite>().SetSprite(ToolsSpriteDate, MainMenu.toolsOrder[i]);
@@ -416,10 +416,10 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			// Item m is placed at y = -1.15 * m and the content length is length * 1.15. With 3
 			// items that is 3.45, equal to the visible length, so nothing scrolls. With 5 items it
 			// is 5.75.
-			float i = 0f;//初始布局坐标
-			float j = 1.15f;//相邻布局item间隔
+			float itemY = 0f;//初始布局坐标
+			float itemGap = 1.15f;//相邻布局item间隔
 			shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().VisibleAreaLength = 3.45f;
-			shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength = length*j;
+			shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength = length*itemGap;
 			
 			
 			layoutArrShop =new tk2dUILayout[length];
@@ -427,9 +427,9 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			{
 				layoutArrShop[m] =  Instantiate(shopListItem) as tk2dUILayout;
 				layoutArrShop[m].transform.parent = shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer.transform;
-				layoutArrShop[m].transform.localPosition = new Vector3(0, i, 0);
+				layoutArrShop[m].transform.localPosition = new Vector3(0, itemY, 0);
 				layoutArrShop[m].transform.gameObject.SetActive(true);
-				i -= j;
+				itemY -= itemGap;
 				
 				// Setting name through the component renames the button's GameObject. Each buy
 				// button then carries its list position, from 0 to length - 1.

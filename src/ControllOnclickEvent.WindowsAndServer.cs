@@ -702,9 +702,9 @@ public partial class ControllOnclickEvent : MonoBehaviour {
         //是否甩手,1 可以带技能,2 禁止带技能 
         isFree = dataArr[5]; 
 
-        String[] monsterStr = Regex.Split(dataArr[1], ",", RegexOptions.IgnoreCase);
-        challengeMaxScoreName = monsterStr[0];
-        challengeMaxScore = monsterStr[1];
+        String[] maxScoreStr = Regex.Split(dataArr[1], ",", RegexOptions.IgnoreCase);
+        challengeMaxScoreName = maxScoreStr[0];
+        challengeMaxScore = maxScoreStr[1];
 
         //服务器下轮排行活动开始的倒计时，为空时表示正在排行活动进行中<br />
         //显示进度条，提示活动进行中 剩余时间，时间格式0，0，23，59 显示23小时59分钟，活动剩余时间<br />

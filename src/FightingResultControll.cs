@@ -570,14 +570,14 @@ public class FightingResultControll : MonoBehaviour
         this.curRankId = strArr[3];
         this.historyMaxRankId = strArr[4];
         this.isFree = strArr[5];
-        string[] temp = Regex.Split(strArr[1], ",", RegexOptions.IgnoreCase);
-        this.challengeMaxScoreName = temp[0];
-        this.challengeMaxScore = temp[1];
-        string[] timeTemp = Regex.Split(strArr[2], ",", RegexOptions.IgnoreCase);
-        this.surplusDay = timeTemp[0];
-        this.surplusHour = timeTemp[1];
-        this.surplusMinutes = timeTemp[2];
-        this.surplusSecond = timeTemp[3];
+        string[] maxScoreStr = Regex.Split(strArr[1], ",", RegexOptions.IgnoreCase);
+        this.challengeMaxScoreName = maxScoreStr[0];
+        this.challengeMaxScore = maxScoreStr[1];
+        string[] leftTimeStr = Regex.Split(strArr[2], ",", RegexOptions.IgnoreCase);
+        this.surplusDay = leftTimeStr[0];
+        this.surplusHour = leftTimeStr[1];
+        this.surplusMinutes = leftTimeStr[2];
+        this.surplusSecond = leftTimeStr[3];
         this.netIsConnect = false;
         this.exitNetWaiting();
     }

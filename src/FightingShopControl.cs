@@ -34,12 +34,12 @@ public tk2dSpriteCollectionData shopImgData;
 
 	//播放点击音效
 	void playButtonAudio(){
-		GameObject msgObject = new GameObject("AudioPlayer");  
-		AudioSource audio = msgObject.AddComponent<AudioSource>() as AudioSource;  
+		GameObject audioPlayer = new GameObject("AudioPlayer");  
+		AudioSource audio = audioPlayer.AddComponent<AudioSource>();  
 		audio.clip = Resources.Load("Audio/button") as AudioClip;  
 		audio.volume = GameController.effectVolume;
 		audio.Play();  
-		Destroy( msgObject, audio.clip.length);  
+		Destroy( audioPlayer, audio.clip.length);  
 	}
 
 	/*打开商店界面
@@ -148,7 +148,7 @@ public tk2dSpriteCollectionData shopImgData;
 			FightingUIControll.shopWindow.transform.Find ("shopWindow/ShopWindowInfo/moneyOptionCardText").GetComponent<tk2dTextMesh> ().gameObject.SetActive (false);
 			FightingUIControll.shopWindow.transform.Find ("shopWindow/ShopWindowInfo/lowerOptionCardLine1").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
 			FightingUIControll.shopWindow.transform.Find ("shopWindow/ShopWindowInfo/lowerOptionCardLine").GetComponent<tk2dSprite> ().gameObject.SetActive (false);
-			initShopInfoPELMERIX ();
+			initShopInfoATET ();
 		}
 	}
 
@@ -233,7 +233,7 @@ public tk2dSpriteCollectionData shopImgData;
 
 	/*初始化商店每一项的内容
 	 */
-	void initShopInfoPELMERIX(){
+	void initShopInfoATET(){
 		if(ControllOnclickEvent.channelId == 9){
 			//changeWay += 渠道
 			layoutArrShop [0].transform.Find ("shopName").GetComponent<tk2dTextMesh> ().text = "大型礼包";

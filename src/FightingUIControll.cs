@@ -95,7 +95,7 @@ public class FightingUIControll : MonoBehaviour {
 				pauseWindow.transform.Find("TaskValue"+i).GetComponent<tk2dTextMesh>().gameObject.SetActive(false);
 				pauseWindow.transform.Find("TaskWanchengImg"+i).GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			}
-			int temp=int.Parse(dr[0]["Target"].ToString());
+			int target=int.Parse(dr[0]["Target"].ToString());
 			int progresstemp=0;
 			//不同的任务 取得当前value 不同
 			if(missionID==1){
@@ -169,12 +169,12 @@ public class FightingUIControll : MonoBehaviour {
 			}else if(missionID==30){
 				progresstemp=GameController.m_SbKillJzsSum;
 			}
-			if (progresstemp>temp) {
-				pauseWindow.transform.Find("TaskValue"+i).GetComponent<tk2dTextMesh>().text=temp+"/"+temp;
+			if (progresstemp>target) {
+				pauseWindow.transform.Find("TaskValue"+i).GetComponent<tk2dTextMesh>().text=target+"/"+target;
 			}else{
-				pauseWindow.transform.Find("TaskValue"+i).GetComponent<tk2dTextMesh>().text=progresstemp+"/"+temp;
+				pauseWindow.transform.Find("TaskValue"+i).GetComponent<tk2dTextMesh>().text=progresstemp+"/"+target;
 			}
-			pauseWindow.transform.Find("ProgressBar"+i).GetComponent<tk2dUIProgressBar>().Value=((float)progresstemp)/((float)temp);
+			pauseWindow.transform.Find("ProgressBar"+i).GetComponent<tk2dUIProgressBar>().Value=(float)progresstemp/target;
 
 		}
 			pauseWindow.transform.Find("LvBg/LvNumImg").GetComponent<tk2dSprite>().SetSprite(taskLvImg,int.Parse(GameController.m_CurrentMission));
@@ -276,12 +276,12 @@ public class FightingUIControll : MonoBehaviour {
 		Application.LoadLevel("Demo");
 	}
 	void playButtonAudio(){
-		GameObject p=new GameObject("AudioPlayer");
-		AudioSource pc=(AudioSource)p.AddComponent("AudioSource");
-		pc.clip=Resources.Load("Audio/button") as AudioClip;
-		pc.volume=GameController.effectVolume;
-		pc.Play();
-		Destroy(p,pc.clip.length);
+		GameObject audioPlayer=new GameObject("AudioPlayer");
+		AudioSource audio=(AudioSource)audioPlayer.AddComponent("AudioSource");
+		audio.clip=Resources.Load("Audio/button") as AudioClip;
+		audio.volume=GameController.effectVolume;
+		audio.Play();
+		Destroy(audioPlayer,audio.clip.length);
 	}
 	public static void initResurgenceInfo(){
 		ResurgenceWindow.transform.Find("fenValue").GetComponent<tk2dTextMesh>().text

@@ -29,8 +29,8 @@ public class Loading : MonoBehaviour {
 
 	private int i;
 	
-	private float sleep = 0.2f;
-	private float imgSleep = 2f;
+	private float roleStep = 0.2f;
+	private float imgStep = 2f;
 	private int progressValue;
 	
 	private bool isShowLoading = true;
@@ -119,7 +119,7 @@ public class Loading : MonoBehaviour {
 			for(i=0; i<roleAnimArr.Length; i++ )
 			{
 				// Heroes move 0.2 per frame from -27 to 27, then wrap back to the left edge.
-				if(roleAnimArr[i].transform.position.x + sleep >= 27)
+				if(roleAnimArr[i].transform.position.x + roleStep >= 27)
 				{
 					roleAnimArr[i].transform.position = new Vector3(-27,roleAnimArr[i].transform.position.y,roleAnimArr[i].transform.position.z);
 					// Steps the id by 6, wrapping past 14, to show another hero; from 7 you get
@@ -131,7 +131,7 @@ public class Loading : MonoBehaviour {
 					}
 				}
 				else{
-					roleAnimArr[i].transform.position = new Vector3( roleAnimArr[i].transform.position.x + sleep, roleAnimArr[i].transform.position.y, roleAnimArr[i].transform.position.z);
+					roleAnimArr[i].transform.position = new Vector3( roleAnimArr[i].transform.position.x + roleStep, roleAnimArr[i].transform.position.y, roleAnimArr[i].transform.position.z);
 				}
 				
 				roleAnimArr[i].Play("Hero_" + roleId[i] + "_3_Right");
@@ -141,8 +141,8 @@ public class Loading : MonoBehaviour {
 			// back and stops at page 0.
 			if(m_Direction.Equals("Left") && curImgIndex != 2)
 			{
-				leadingImg[curImgIndex].transform.position = new Vector3( leadingImg[curImgIndex].transform.position.x - imgSleep, leadingImg[curImgIndex].transform.position.y, leadingImg[curImgIndex].transform.position.z);
-				leadingImg[curImgIndex + 1].transform.position = new Vector3( leadingImg[curImgIndex + 1].transform.position.x - imgSleep, leadingImg[curImgIndex + 1].transform.position.y, leadingImg[curImgIndex + 1].transform.position.z);
+				leadingImg[curImgIndex].transform.position = new Vector3( leadingImg[curImgIndex].transform.position.x - imgStep, leadingImg[curImgIndex].transform.position.y, leadingImg[curImgIndex].transform.position.z);
+				leadingImg[curImgIndex + 1].transform.position = new Vector3( leadingImg[curImgIndex + 1].transform.position.x - imgStep, leadingImg[curImgIndex + 1].transform.position.y, leadingImg[curImgIndex + 1].transform.position.z);
 				// Snaps the incoming page to x = 0 so an overshoot by the 2-unit step never leaves
 				// it off centre.
 				if(leadingImg[curImgIndex + 1].transform.position.x < 0 || leadingImg[curImgIndex + 1].transform.position.x == 0)
@@ -159,8 +159,8 @@ public class Loading : MonoBehaviour {
 			}
 			else if(m_Direction.Equals("Right") && curImgIndex != 0)
 			{
-				leadingImg[curImgIndex].transform.position = new Vector3( leadingImg[curImgIndex].transform.position.x + imgSleep, leadingImg[curImgIndex].transform.position.y, leadingImg[curImgIndex].transform.position.z);
-				leadingImg[curImgIndex - 1].transform.position = new Vector3( leadingImg[curImgIndex - 1].transform.position.x + imgSleep, leadingImg[curImgIndex - 1].transform.position.y, leadingImg[curImgIndex - 1].transform.position.z);
+				leadingImg[curImgIndex].transform.position = new Vector3( leadingImg[curImgIndex].transform.position.x + imgStep, leadingImg[curImgIndex].transform.position.y, leadingImg[curImgIndex].transform.position.z);
+				leadingImg[curImgIndex - 1].transform.position = new Vector3( leadingImg[curImgIndex - 1].transform.position.x + imgStep, leadingImg[curImgIndex - 1].transform.position.y, leadingImg[curImgIndex - 1].transform.position.z);
 				if(leadingImg[curImgIndex - 1].transform.position.x > 0 || leadingImg[curImgIndex - 1].transform.position.x == 0)
 				{
 					leadingImg[curImgIndex - 1].transform.position = new Vector3( 0, leadingImg[curImgIndex - 1].transform.position.y, leadingImg[curImgIndex - 1].transform.position.z);

@@ -104,7 +104,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 		
 		// Items sit one unit apart starting at x = 0.5, so slot i is at 0.5 + i.
 		float hero_x = 0.5f;
-		float hero_y = 1f;
+		float itemGap = 1f;
 		layoutArr = new tk2dUILayout[15];
 		spriteAnim = new tk2dSpriteAnimator[15];
 			
@@ -115,7 +115,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 			layout.transform.localPosition = new Vector3( hero_x, -0.54f, 0);
 			DoSetActive(layout.transform, true);  
 			CustomizeAddItem(layout.transform, i);
-			hero_x += hero_y;
+			hero_x += itemGap;
 			layoutArr[i] = layout;
 			// Each item is named after its slot so click handlers can find it by index.
 			layoutArr[i].name = i + "";
@@ -124,39 +124,39 @@ public class MainMenu : tk2dUIBaseDemoController {
 		isShowToolsUI = false;
 	}
 	
-	private void CustomizeAddItem(Transform contentRoot, int text)
+	private void CustomizeAddItem(Transform contentRoot, int slot)
 	{
 		// Row index of this hero's current level: hero 5 at level 2 is row 22.
-		int index = roleOrder[text] * 4 + int.Parse(GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString());
+		int index = roleOrder[slot] * 4 + int.Parse(GameController.m_HeroLevel["HeroLevel" + roleOrder[slot]].ToString());
 		
 		////添加动画////
-		spriteAnim[text] = contentRoot.Find("roleAnim").GetComponent<tk2dSpriteAnimator>();
-		spriteAnim[text].gameObject.SetActive(true);
+		spriteAnim[slot] = contentRoot.Find("roleAnim").GetComponent<tk2dSpriteAnimator>();
+		spriteAnim[slot].gameObject.SetActive(true);
 		////添加图片////
-		contentRoot.Find("roleImg").GetComponent<tk2dSprite>().name = "" + text;
+		contentRoot.Find("roleImg").GetComponent<tk2dSprite>().name = "" + slot;
 		contentRoot.transform.Find("toolsImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-		contentRoot.transform.Find("toolsImg").GetComponent<tk2dSprite>().name = "a" + text;
+		contentRoot.transform.Find("toolsImg").GetComponent<tk2dSprite>().name = "a" + slot;
 		////添加星星////
-		if(GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString().Equals("0")){
+		if(GameController.m_HeroLevel["HeroLevel" + roleOrder[slot]].ToString().Equals("0")){
 			
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate,1);
-		}else if(GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString().Equals("1")){
+		}else if(GameController.m_HeroLevel["HeroLevel" + roleOrder[slot]].ToString().Equals("1")){
 			
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate,0);
-		}else if(GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString().Equals("2")){
+		}else if(GameController.m_HeroLevel["HeroLevel" + roleOrder[slot]].ToString().Equals("2")){
 			
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().SetSprite(starSpriteDate,0);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate,0);
-		}else if(GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString().Equals("3")){
+		}else if(GameController.m_HeroLevel["HeroLevel" + roleOrder[slot]].ToString().Equals("3")){
 			
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
@@ -167,7 +167,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 		}
 		
 		////添加锁////
-		if(GameController.m_HeroUnLock["HeroUnLock" + roleOrder[text]].ToString().Equals("0")){
+		if(GameController.m_HeroUnLock["HeroUnLock" + roleOrder[slot]].ToString().Equals("0")){
 			
 			contentRoot.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 		}else{
@@ -176,14 +176,14 @@ public class MainMenu : tk2dUIBaseDemoController {
 		}
 		
 		//控制上面的角色
-		if(text != 0){
+		if(slot != 0){
 			contentRoot.Find("jiantou").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("lingxiuIcon").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			
-			spriteAnim[text].gameObject.SetActive(false);
-			contentRoot.Find(""+text).GetComponent<tk2dSprite>().gameObject.SetActive(true);
+			spriteAnim[slot].gameObject.SetActive(false);
+			contentRoot.Find(""+slot).GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			
-			contentRoot.Find(""+text).GetComponent<tk2dSprite>().SetSprite(spriteDate,"role_"+roleOrder[text]+"_"+GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString());
+			contentRoot.Find(""+slot).GetComponent<tk2dSprite>().SetSprite(spriteDate,"role_"+roleOrder[slot]+"_"+GameController.m_HeroLevel["HeroLevel"+roleOrder[slot]].ToString());
 		}else{
 			// lastOnclickIndex is reset to 0 in Start, so this compares the equipped hero with
 			// slot 0.
@@ -197,14 +197,14 @@ public class MainMenu : tk2dUIBaseDemoController {
 			}
 			
 			ToolsOnclickEvent.curHeroIndex = index;
-			spriteAnim[text].gameObject.SetActive(true);
-			spriteAnim[text].Play("Hero_" + roleOrder[text] + "_" + GameController.m_HeroLevel["HeroLevel" + roleOrder[text]].ToString() + "_Down");
-			contentRoot.Find(""+text).GetComponent<tk2dSprite>().gameObject.SetActive(false);
+			spriteAnim[slot].gameObject.SetActive(true);
+			spriteAnim[slot].Play("Hero_" + roleOrder[slot] + "_" + GameController.m_HeroLevel["HeroLevel" + roleOrder[slot]].ToString() + "_Down");
+			contentRoot.Find(""+slot).GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			
 			// The cost comes from the next level's row; level 3 has none and shows "Max" below.
-			if(!GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("3"))
+			if(!GameController.m_HeroLevel["HeroLevel"+roleOrder[slot]].ToString().Equals("3"))
 				rolpUpCoin.text = GameController.m_HeroInfo.Rows[index+1]["Coin_Up"].ToString() + "升级";
-			if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("0"))
+			if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slot]].ToString().Equals("0"))
 			{
 				starImg1.SetSprite(starSpriteDate,1);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
@@ -213,7 +213,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 				starImg3.SetSprite(starSpriteDate,1);
 				starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				enableOnclickShengjiBtn.gameObject.SetActive(false);
-			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("1")){
+			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slot]].ToString().Equals("1")){
 				starImg1.SetSprite(starSpriteDate,0);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 				starImg2.SetSprite(starSpriteDate,1);
@@ -221,7 +221,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 				starImg3.SetSprite(starSpriteDate,1);
 				starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				enableOnclickShengjiBtn.gameObject.SetActive(false);
-			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("2")){
+			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slot]].ToString().Equals("2")){
 				starImg1.SetSprite(starSpriteDate,0);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 				starImg2.SetSprite(starSpriteDate,0);
@@ -229,7 +229,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 				starImg3.SetSprite(starSpriteDate,1);
 				starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				enableOnclickShengjiBtn.gameObject.SetActive(false);
-			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("3")){
+			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slot]].ToString().Equals("3")){
 				starImg1.SetSprite(starSpriteDate,0);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 				starImg2.SetSprite(starSpriteDate,0);

@@ -81,11 +81,11 @@ public class ToolsOnclickEvent : MonoBehaviour
 	{
 		// One throwaway AudioSource per click, destroyed once the clip finishes.
 		GameObject player = new GameObject("AudioPlayer");
-		AudioSource welcomeSound = (AudioSource)player.AddComponent("AudioSource");
-		welcomeSound.clip = Resources.Load( "Audio/button" ) as AudioClip;
-		welcomeSound.volume = GameController.effectVolume;
-		welcomeSound.Play();
-		Destroy (player, welcomeSound.clip.length);
+		AudioSource source = (AudioSource)player.AddComponent("AudioSource");
+		source.clip = Resources.Load( "Audio/button" ) as AudioClip;
+		source.volume = GameController.effectVolume;
+		source.Play();
+		Destroy (player, source.clip.length);
 	}
 
 	void onclick()

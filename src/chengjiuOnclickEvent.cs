@@ -37,11 +37,11 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 	/// </summary>
 	void playButtonAudio(){
 		GameObject audioPlayer = new GameObject("AudioPlayer");
-		AudioSource button = (AudioSource) audioPlayer.AddComponent("AudioSource");
-		button.clip = Resources.Load ("Audio/button") as AudioClip;
-        button.volume = GameController.effectVolume;
-		button.Play ();
-		GameObject.Destroy(audioPlayer,button.clip.length);
+		AudioSource source = (AudioSource) audioPlayer.AddComponent("AudioSource");
+		source.clip = Resources.Load ("Audio/button") as AudioClip;
+        source.volume = GameController.effectVolume;
+		source.Play ();
+		GameObject.Destroy(audioPlayer,source.clip.length);
 	}
 	
 	/// <summary>
@@ -79,17 +79,17 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 		// A row with Coin of 0 is treated as a gem reward. Otherwise the coin amount is shown,
 		// even if the row also has gems.
 		if(int.Parse(drs[0]["Coin"].ToString()) == 0){
-			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text = drs[0]["Gem"].ToString();;
+			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text = drs[0]["Gem"].ToString();
 			chengjiuWanchengWindow.transform.Find("Text3").GetComponent<tk2dTextMesh>().text = "个黄豆";
 		}else{
-			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text = drs[0]["Coin"].ToString();;
+			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text = drs[0]["Coin"].ToString();
 			chengjiuWanchengWindow.transform.Find("Text3").GetComponent<tk2dTextMesh>().text = "个绿豆";
 		}
-		// After 2s, "text" closes the popup, reopens the task window and refreshes this row from
-		// the updated table.
-		this.Invoke ("text",2.0f);
+		// After 2s, closeWinWindow closes the popup, reopens the task window and refreshes this row
+		// from the updated table.
+		this.Invoke ("closeWinWindow",2.0f);
 		// "2" marks the level as claimed. The in-memory row and the saved copy are both updated,
-		// so the refresh in "text" sees the new state.
+		// so the refresh in closeWinWindow sees the new state.
 		drs[0]["State"] = "2";
 		GameController.UpdateAchieve(drs[0]["ID"].ToString(), "2");
 		chengjiuWanchengWindow.transform.Find("anim").GetComponent<tk2dSpriteAnimator>().Play("task");
@@ -103,7 +103,7 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 		ControllOnclickEvent.showWindow (rankTaskChengjiuWindow, ControllOnclickEvent.rankTaskChengjiuWindowIndex);
 	}
 	
-	void text(){
+	void closeWinWindow(){
 		ControllOnclickEvent.exitScaleWindow ();
 		this.Invoke ("showTaskInfoWindow", 0.4f);
 		this.chengjiuInitListItemInfo(ControllOnclickEvent.layoutArrChengJiu[onclickIndex].transform , onclickIndex);
@@ -115,10 +115,10 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 	/// group.
 	/// </summary>
 	void chengjiuInitListItemInfo(Transform contentRoot, int index){
-		int haveVarId = 0;
+		int row = 0;
 		for(int i = 0; i < 5; i++){
 			if(GameController.m_Achieve.Rows[i + index * 5]["State"].ToString() == "1"){
-				haveVarId = i + index * 5;
+				row = i + index * 5;
 				contentRoot.Find ("chengjiuLvValue").GetComponent<tk2dTextMesh>().text = string.Empty;
 				contentRoot.Find ("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, "chengjiuLv" + (i + 1));
 				i = 5;
@@ -129,13 +129,13 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 					// back to the last level, which covers a group whose levels are all claimed.
 					for(int n = 0; n < 5; n++){
 						if(GameController.m_Achieve.Rows[n + index * 5]["State"].ToString() == "0"){
-							haveVarId = n + index * 5;
+							row = n + index * 5;
 							contentRoot.Find ("chengjiuLvValue").GetComponent<tk2dTextMesh>().text = string.Empty;
 							contentRoot.Find ("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, "chengjiuLv" + (n+1));
 							n = 5;
 						}
 						if(n == 4){
-							haveVarId = n + index * 5;
+							row = n + index * 5;
 							contentRoot.Find ("chengjiuLvValue").GetComponent<tk2dTextMesh>().text = string.Empty;
 							contentRoot.Find ("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, "chengjiuLv" + (n+1));
 						}
@@ -145,26 +145,26 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 			}
 		}
 		// State "0" shows the progress bar and hides the claim button and the done mark.
-		if(GameController.m_Achieve.Rows[haveVarId]["State"].ToString() == "0"){
+		if(GameController.m_Achieve.Rows[row]["State"].ToString() == "0"){
 			contentRoot.Find (""+ index).GetComponent<tk2dButton>().gameObject.SetActive(false);
 			contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(true);
 			// The group index selects the progress source. Groups 0-4 each read their own
 			// AchieveKill counter, which is keyed by the 1-based row ID. Groups 5-11 each read a
 			// single running total.
 			if(index < 5 && index >= 0){
-				float a = float.Parse(GameController.m_AchieveKill["AchieveKill" + (haveVarId + 1)].ToString()) / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
+				float value = float.Parse(GameController.m_AchieveKill["AchieveKill" + (row + 1)].ToString()) / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
 				// Any nonzero progress below 15% is raised to 0.15 so it stays visible. For
 				// example, 3 of 100 shows as 0.15. Zero stays empty.
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 6 && index >= 5){
-				float a = GameController.m_AchieveKillSum / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = GameController.m_AchieveKillSum / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 7 && index >= 6){
 				int number = 0;
 				// Counts unlocked heroes by reading the keys HeroUnLock0 up to Count-1.
@@ -173,48 +173,48 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 						number++;
 					}
 				}
-				float a = number / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = number / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 8 && index >= 7){
-				float a = GameController.m_CoinSum / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = GameController.m_CoinSum / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 9 && index >= 8){
-				float a = GameController.m_AchieveReLive / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = GameController.m_AchieveReLive / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 10 && index >= 9){
-				float a = GameController.m_ToolSum / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = GameController.m_ToolSum / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 11 && index >= 10){
-				float a = GameController.m_ScoreSum / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = GameController.m_ScoreSum / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}else if(index < 12 && index >= 11){
-				float a = GameController.m_GameTime / float.Parse(GameController.m_Achieve.Rows[haveVarId]["Target"].ToString());
-				if(0.15f > a && a > 0){
-					a = 0.15f;
+				float value = GameController.m_GameTime / float.Parse(GameController.m_Achieve.Rows[row]["Target"].ToString());
+				if(0.15f > value && value > 0){
+					value = 0.15f;
 				}
-				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = a;
+				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = value;
 			}
 			
 			contentRoot.Find ("wanchengImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 		}else{
 			// State "1" shows the claim button. Any other state shows the done mark with neither
 			// button nor bar.
-			if(GameController.m_Achieve.Rows[haveVarId]["State"].ToString() == "1"){
+			if(GameController.m_Achieve.Rows[row]["State"].ToString() == "1"){
 				contentRoot.Find (""+ index).GetComponent<tk2dButton>().gameObject.SetActive(true);
 				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(false);
 				contentRoot.Find ("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value = 0.0f;
@@ -225,19 +225,19 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 				contentRoot.Find ("wanchengImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			}
 		}
-		contentRoot.Find ("chengjiuDes").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[haveVarId]["Info"].ToString();
+		contentRoot.Find ("chengjiuDes").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[row]["Info"].ToString();
 		contentRoot.Find ("chengjiuImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData, index);
-		contentRoot.Find ("chengjiuName").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[haveVarId]["Name"].ToString();
+		contentRoot.Find ("chengjiuName").GetComponent<tk2dTextMesh>().text = GameController.m_Achieve.Rows[row]["Name"].ToString();
 		// The reward icon follows the same rule as the claim: Coin "0" means the gem sprite and
 		// amount are shown.
-		if(GameController.m_Achieve.Rows[haveVarId]["Coin"].ToString() == "0"){
+		if(GameController.m_Achieve.Rows[row]["Coin"].ToString() == "0"){
 			contentRoot.Find ("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate, 1);
 			contentRoot.Find ("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("zuanshiAnim");
-			contentRoot.Find ("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[haveVarId]["Gem"].ToString();
+			contentRoot.Find ("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[row]["Gem"].ToString();
 		}else{
 			contentRoot.Find ("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate, 0);
 			contentRoot.Find ("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("moneyAnim10");
-			contentRoot.Find ("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[haveVarId]["Coin"].ToString();
+			contentRoot.Find ("jiangliValue").GetComponent<tk2dTextMesh>().text = "x" + GameController.m_Achieve.Rows[row]["Coin"].ToString();
 		}
 		
 		

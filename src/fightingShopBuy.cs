@@ -13,11 +13,11 @@ public class fightingShopBuy : MonoBehaviour {
 
 	void playButtonAudio(){
         GameObject audioPlayer = new GameObject("AudioPlayer");
-        AudioSource button = (AudioSource)audioPlayer.AddComponent("AudioSource");
-        button.clip = Resources.Load("Audio/button") as AudioClip;
-        button.volume = GameController.effectVolume;
-        button.Play();
-        GameObject.Destroy(audioPlayer, button.clip.length);
+        AudioSource source = (AudioSource)audioPlayer.AddComponent("AudioSource");
+        source.clip = Resources.Load("Audio/button") as AudioClip;
+        source.volume = GameController.effectVolume;
+        source.Play();
+        GameObject.Destroy(audioPlayer, source.clip.length);
 	}
 	
 	void buyOnclickEvent(){

@@ -10,8 +10,8 @@ public class shopBuyOnclick : MonoBehaviour
 
 	void playButtonAudio(){
 		
-		GameObject musik = new GameObject ("AudioPlayer");
-		AudioSource source = musik.AddComponent ("AudioSource") as AudioSource;
+		GameObject audioPlayer = new GameObject ("AudioPlayer");
+		AudioSource source = audioPlayer.AddComponent ("AudioSource") as AudioSource;
 		
 		source.clip = Resources.Load ("Audio/button") as AudioClip;
 		source.volume = GameController.effectVolume;
@@ -19,7 +19,7 @@ public class shopBuyOnclick : MonoBehaviour
 		
 		// The temporary AudioPlayer object is destroyed once the clip's length has elapsed. If
 		// Resources.Load finds no AudioClip, source.clip is null and this line throws.
-		GameObject.Destroy (musik, source.clip.length);
+		GameObject.Destroy (audioPlayer, source.clip.length);
 	}
 
 	void	buyOnclickEvent(){
