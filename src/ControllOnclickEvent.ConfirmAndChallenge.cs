@@ -414,7 +414,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		if (channelId == 0 || channelId == 4 || channelId == 5) {
 			GameController.m_GemNum += shopGem [shopPageIndex * 3 + shopBuyOnclick.onclickIndex];
 			GameController.m_CoinNum += shopCoin [shopPageIndex * 3 + shopBuyOnclick.onclickIndex];
-			GameController.m_Pay += float.Parse (shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex] + string.Empty);
+			GameController.m_Pay += float.Parse (shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex]);
 		} else if (channelId == 1 || channelId == 3) {
 			GameController.m_GemNum += shopGemCM [shopBuyOnclick.onclickIndex];
 			GameController.m_CoinNum += shopCoinCM [shopBuyOnclick.onclickIndex];
@@ -435,11 +435,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			if (shopPageIndex == 0) {
 				GameController.m_GemNum += shopGem [shopPageIndex * 3 + shopBuyOnclick.onclickIndex + 1];
 				GameController.m_CoinNum += shopCoin [shopPageIndex * 3 + shopBuyOnclick.onclickIndex + 1];
-				GameController.m_Pay += float.Parse (shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex + 1] + string.Empty);
+				GameController.m_Pay += float.Parse (shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex + 1]);
 			} else {
 				GameController.m_GemNum += shopGem [shopPageIndex * 3 + shopBuyOnclick.onclickIndex];
 				GameController.m_CoinNum += shopCoin [shopPageIndex * 3 + shopBuyOnclick.onclickIndex];
-				GameController.m_Pay += float.Parse (shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex] + string.Empty);
+				GameController.m_Pay += float.Parse (shopPrice [3 * shopPageIndex + shopBuyOnclick.onclickIndex]);
 			}
 		}
 		zuanshiNum.text = GameController.m_GemNum + string.Empty;

@@ -94,7 +94,7 @@ public class FightingResultControll : MonoBehaviour
     private void backToShopOnclick()
     {
         this.playButtonAudio();
-        MainMenu.showUIIndex = 1;
+        MainMenu.showUIIndex = MainMenu.showRoleUI;
         Application.LoadLevel("mainMenu");
     }
     
@@ -116,7 +116,7 @@ public class FightingResultControll : MonoBehaviour
     private void backOnclick()
     {
         this.playButtonAudio();
-        MainMenu.showUIIndex = 0;
+        MainMenu.showUIIndex = MainMenu.showMainMenuUI;
         Application.LoadLevel("mainMenu");
     }
     

@@ -191,7 +191,7 @@ public class FightingUIControll : MonoBehaviour {
 		playButtonAudio();
 		GameController.SaveUserInfo();
 		Time.timeScale=1;
-		MainMenu.showUIIndex=0;
+		MainMenu.showUIIndex=MainMenu.showMainMenuUI;
 		Application.LoadLevel("mainMenu");
 	}
 	void againGameBtnOnclick(){
@@ -266,7 +266,7 @@ public class FightingUIControll : MonoBehaviour {
 	void selectRoleOnclick(){
 		playButtonAudio();
 		Time.timeScale=1;
-		MainMenu.showUIIndex=1;
+		MainMenu.showUIIndex=MainMenu.showRoleUI;
 		Application.LoadLevel("mainMenu");
 	}
 	

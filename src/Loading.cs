@@ -205,8 +205,8 @@ public class Loading : MonoBehaviour {
 			Object.Destroy(go,source.clip.length);
 		}
 		
-		// Index 0 makes MainMenu open on the main panel rather than the hero panel.
-		MainMenu.showUIIndex = 0;
+		// Makes MainMenu open on the main panel rather than the hero panel.
+		MainMenu.showUIIndex = MainMenu.showMainMenuUI;
 		Application.LoadLevel("mainMenu");
 	}
 	

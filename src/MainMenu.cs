@@ -57,7 +57,7 @@ public class MainMenu : tk2dUIBaseDemoController {
 			GameObject.Find("tk2dCamera0/tk2dUIManager").transform.Find("Btn_jia").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 		}
 		
-		if(showUIIndex == 1)
+		if(showUIIndex == showRoleUI)
 		{
 			GameObject.Find("tk2dCamera0/tk2dUIManager").transform.Find("MainUI").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			GameObject.Find("tk2dCamera0/tk2dUIManager").transform.Find("roleMainUI").GetComponent<tk2dSprite>().gameObject.SetActive(true);
